@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+/// <summary>
+/// Bag entry; m_ItemName is the key the bag matches when checking a selection.
+/// </summary>
+[Serializable]
+public class ItemInfo
+{
+    public string m_ItemName;
+    public ItemType m_ItemType;
+    public Sprite m_Sprite;
+    public Sprite m_BigSprite;
+    public ItemInfo(string name,ItemType type = ItemType.Normal)
+    {
+        m_ItemName = name;
+        m_ItemType = type;
+    }
+    /// <summary>
+    /// bigSprite may stay null when an item has no enlarged view.
+    /// </summary>
+    public ItemInfo(string name, Sprite sprite, ItemType type =  ItemType.Normal, Sprite bigSprite =null)
+    {
+        m_ItemName = name;
+        m_Sprite = sprite;
+        m_ItemType = type;
+        m_BigSprite = bigSprite;
+    }
+}
