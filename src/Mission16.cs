@@ -199,7 +199,7 @@ public class Mission16 : MissionBase
 
     }
 
-    public void OnPointerDown ()
+    public override void OnPointerDown ()
 	{
 		print ("OnPointerDown");
 
@@ -227,7 +227,7 @@ public class Mission16 : MissionBase
     /// explosion threshold.
     /// </summary>
     float m_count = 15;
-	public void OnPointerUp ()
+	public override void OnPointerUp ()
 	{
 		print ("OnPointerUp");
      

@@ -62,7 +62,7 @@ public class Mission2 : MissionBase
 
 
 	//用了花洒
-	public void TouchBomb()
+	public override void TouchBomb()
 	{
 		Debug.Log("TouchBomb1");
 		useShower();

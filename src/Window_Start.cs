@@ -238,9 +238,8 @@ public class Window_Start : WindowBase
 
     public void OpenAllMission()
     {
-        // Index 18 unlocks 19 entries, indices 0 to 18; Mission20 stays locked if the arrays are
-        // longer.
-        m_SelectIndex = 18;
+        // Index 19 unlocks all 20 entries, indices 0 to 19, Mission20 included.
+        m_SelectIndex = 19;
         GameDataManager.LastMission = m_SelectIndex;
         updateLock();
     }

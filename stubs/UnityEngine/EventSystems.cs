@@ -1,0 +1,30 @@
+// Stand-in for the Unity engine (no engine on this machine): UnityEngine.EventSystems. No input
+// module runs here: the start and the tests build a PointerEventData and call the target's handlers.
+
+namespace UnityEngine.EventSystems
+{
+    public abstract class UIBehaviour : MonoBehaviour { }
+
+    public class EventSystem : UIBehaviour { }
+
+    public class BaseEventData
+    {
+        public BaseEventData(EventSystem eventSystem) { }
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
+        public Vector2 position { get; set; }
+        public Camera pressEventCamera { get; set; }
+    }
+
+    public interface IEventSystemHandler { }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+}
