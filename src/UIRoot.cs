@@ -101,8 +101,8 @@ public class UIRoot : MonoBehaviour
     }
 
     /// <summary>
-    /// The tip is free once got; before that it costs a rating (once) or, after the rating, a
-    /// reward ad.
+    /// The tip is free once got; before that it costs a rating (declined: a reward ad instead) or,
+    /// after the rating, a reward ad.
     /// </summary>
     public void Btn_Tip()
     {
@@ -113,7 +113,10 @@ public class UIRoot : MonoBehaviour
         }
         else if (!GameDataManager.IsApprise)
         {
-            WindowManager.Instance.OpenWindow<Window_CW>(WindowName.Window_CW).ShowAppraiseConfirm();
+            WindowManager.Instance.OpenWindow<Window_CW>(WindowName.Window_CW).ShowAppraiseConfirm(() =>
+            {
+                WindowManager.Instance.OpenWindow<Window_CW>(WindowName.Window_CW).ShowADConfirm();
+            });
         }
         else
         {

@@ -60,6 +60,7 @@ public class Window_Start : WindowBase
         m_donateText.SetText(TextID.BtnTip);
 
         SoundManager.Instance.PlayBGM(SoundName.bgm);
+        SetSound(GameDataManager.IsOpenSound);
     }
 
     public void updateAdState() {
