@@ -90,8 +90,10 @@ public class Missions1To5Tests
             "tap Window_Bag/m_Content/M1Scissor Btn_ItemClick", "tap Mission4/bombPop useScissor");
         Clip(s, ((Mission4)s.Mission).bombPop.scissorAnimator, "TimeBombAnimation", "event Mission4/bombPop setSucceed");
         s.AssertWon(MissionName.Mission4);
-        // The placeholder shows the placed salver (the prefab hides it), so a tapped mine stays quiet: time out.
-        Again(s, MissionName.Mission4).Do("wait 58.1");
+        Again(s, MissionName.Mission4);
+        // The prefab holds the salver hidden until it is placed on the mine.
+        ((Mission4)s.Mission).salverImage.gameObject.SetActive(false);
+        s.Do("tap Mission4 TouchMineButton");
         Explode(s);
         s.AssertLost(MissionName.Mission4);
         s.AssertNoErrors();
