@@ -1,0 +1,132 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Missions 6 to 10, each won and then lost from the start (JOBS.md M6–M10).</summary>
+public class Missions6To10Tests
+{
+    // Back from the congratulation to the start screen, progress cleared there, the mission started again.
+    static void Again(Session s, MissionName m) => s.Do("tap Window_CW Btn_CWCancel", "tap Window_Start DeleteSave").Start(m);
+
+    // Gives the mission's child object the relay script its clip calls, wired to the mission.
+    static void Relay<T>(Session s, string child) where T : Component
+    {
+        T relay = s.Mission.transform.Find(child).gameObject.AddComponent<T>();
+        foreach (var f in typeof(T).GetFields())
+            if (f.FieldType.IsInstanceOfType(s.Mission)) f.SetValue(relay, s.Mission);
+    }
+
+    [Fact]
+    public void Mission6()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission6);
+        // The prefab holds the remote's pop under the mission, named after its bag item.
+        var pop = Object.Instantiate(AssetBundleManager.Instance.LoadAsset<GameObject>(AssetBundleNames.prefabs, "RemotePop"), s.Mission.transform).GetComponent<RemotePop>();
+        pop.name = "M6Remote";
+        pop.missionBase = s.Mission;
+        s.Do("tap Mission6 TouchChildButton", "tap Mission6 TouchDrawerButon", "tap Mission6 Btn_GetItem M6Sugar",
+            "tap Mission6 TouchChildButton", "tap Window_Bag/m_Content/M6Remote Btn_ItemClick",
+            "tap Mission6/M6Remote TouchBatteryCoverButton");
+        Assert.False(s.Mission.m_TouchMask.activeSelf); // no aunt: the player can still tap
+        s.Do("tap Mission6/M6Remote TouchBatteryButton", "wait 1.1");
+        s.AssertWon(MissionName.Mission6);
+        Again(s, MissionName.Mission6);
+        s.Do("tap Mission6 TouchChildButton", "wait 10.2");
+        s.AssertLost(MissionName.Mission6);
+        s.AssertNoErrors();
+    }
+
+    [Fact]
+    public void Mission7()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission7);
+        // The prefab's soil bomb is a draggable item; the NPC's clips call through its relay.
+        s.Mission.transform.Find("soilBomb").gameObject.AddComponent<ItemPickUpBase>();
+        Relay<NpcObjectScipt>(s, "npcAnimator");
+        Vector3 b = ((Mission7)s.Mission).braceletImage.transform.position;
+        s.Do("tap Mission7 Btn_GetItem M7Shampoo", "tap Mission7 touchButton", $"drag Mission7/soilBomb {b.x} {b.y}",
+            "event Mission7/npcAnimator feelOver", "event Mission7/npcAnimator npcBombAnimationOver",
+            "event Mission7/npcAnimator feelOver", "wait 2.1");
+        s.AssertWon(MissionName.Mission7);
+        Again(s, MissionName.Mission7);
+        // The explosion's clip calls through its relay.
+        Relay<ExplodeAnimationScript>(s, "m_explodeObjectAnimator");
+        s.Do("tap Mission7 TouchantitankGrenade", "event Mission7/m_explodeObjectAnimator bombStart",
+            "event Mission7/m_explodeObjectAnimator bombOver");
+        s.AssertLost(MissionName.Mission7);
+        s.AssertNoErrors();
+    }
+
+    [Fact]
+    public void Mission8()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission8);
+        Relays8(s);
+        s.Do("tap Mission8 TouchTestTubeButton", "tap Mission8 Btn_GetItem M8Sprite",
+            "tap Window_Bag/m_Content/M8TestTubeRed Btn_ItemClick", "tap Mission8 TouchUtensilButton",
+            "event Mission8/utensilAnimator UtensilAnimationEnd",
+            "tap Window_Bag/m_Content/M8Sprite Btn_ItemClick", "tap Mission8 TouchUtensilButton",
+            "event Mission8/m_smogAnimator smogAnimationEnd",
+            "tap Window_Bag/m_Content/M8TestTubeBlue Btn_ItemClick", "tap Mission8 TouchUtensilButton",
+            "event Mission8/m_smogAnimator smogAnimationEnd",
+            "tap Mission8 Btn_GetItem M8TestPaper", "tap Mission8 TouchAlcoholBurner",
+            "tap Mission8 TouchBox", "tap Mission8 TouchBox", "event Mission8/m_boxBombAnimation burnoutBombLeadEnd");
+        s.AssertWon(MissionName.Mission8);
+        Again(s, MissionName.Mission8);
+        Relays8(s);
+        s.Do("tap Mission8 TouchTestTubeButton", "tap Window_Bag/m_Content/M8TestTubeGreen Btn_ItemClick",
+            "tap Mission8 TouchUtensilButton", "event Mission8/utensilAnimator UtensilAnimationEnd",
+            "tap Window_Bag/m_Content/M8TestTubeRed Btn_ItemClick", "tap Mission8 TouchUtensilButton",
+            "event Mission8/m_explodeAnimator utensilBombEnd");
+        s.AssertLost(MissionName.Mission8);
+        s.AssertNoErrors();
+    }
+
+    // The prefab's tube, smoke, fuse and explosion clips call through their relays.
+    static void Relays8(Session s)
+    {
+        Relay<UtensilStateScript>(s, "utensilAnimator");
+        foreach (string a in new[] { "m_smogAnimator", "m_boxBombAnimation", "m_explodeAnimator" }) Relay<M8effectsScript>(s, a);
+    }
+
+    [Fact]
+    public void Mission9()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission9);
+        // The NPC's clips call through its relay.
+        Relay<mission9AnimatorScript>(s, "npcAnimator");
+        s.Do("tap Mission9 Btn_GetItem M9WaterGun", "tap Mission9 OnClickBomb",
+            "event Mission9/npcAnimator UserWaterGunForBombStartAnimation",
+            "event Mission9/npcAnimator UserWaterGunForBombOverAnimation");
+        s.AssertWon(MissionName.Mission9);
+        Again(s, MissionName.Mission9);
+        // The NPC's and the explosion's clips call through their relays.
+        Relay<mission9AnimatorScript>(s, "npcAnimator");
+        Relay<mission9AnimatorScript>(s, "explodeAnimator");
+        s.Do("tap Mission9 Btn_GetItem M9OpticalDisk1", "tap Mission9 OnClickDVD",
+            "event Mission9/npcAnimator playerWatchTVOverAnimation", "event Mission9/explodeAnimator explodeOverAnimation");
+        s.AssertLost(MissionName.Mission9);
+        s.AssertNoErrors();
+    }
+
+    [Fact]
+    public void Mission10()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission10);
+        s.Do("tap Mission10 Btn_GetItem M9Hammer", "tap Window_Bag/m_Content/M9Hammer Btn_ItemClick",
+            "tap Mission10 OnClickRight", "tap Mission10 OnClickRight", "tap Mission10 OnClickRight", "wait 1",
+            "tap Mission10 OnClickConfirm", "wait 4.1", "tap Mission10 OnClickMachine", "wait 4.1");
+        s.AssertWon(MissionName.Mission10);
+        Again(s, MissionName.Mission10);
+        // The explosion's clip calls through its relay.
+        Relay<ExplodeAnimationScript>(s, "m_explodeAnimator");
+        s.Do("tap Mission10 OnClickRight", "tap Mission10 OnClickRight", "wait 1", "tap Mission10 OnClickConfirm",
+            "wait 7.6", "event Mission10/m_explodeAnimator bombOver");
+        s.AssertLost(MissionName.Mission10);
+        s.AssertNoErrors();
+    }
+}
