@@ -1,0 +1,35 @@
+using UnityEngine;
+using Xunit;
+
+// Each mission's loss is played first: Session.AssertLost checks that nothing was unlocked, which
+// a win earlier in the same session would have done.
+public class Missions11To15Tests
+{
+    static string Pick(string item) => "tap Window_Bag/m_Content/" + item + " Btn_ItemClick";
+
+    static Mission11 Start11(Session s)
+    {
+        var m = (Mission11)s.Start(MissionName.Mission11).Mission;
+        // The prefab's animator carries the clip relay.
+        m.missionAnimator.gameObject.AddComponent<Mission11AnimationScript>().mission11 = m;
+        return m;
+    }
+
+    [Fact]
+    public void Mission11()
+    {
+        var s = new Session();
+        Start11(s);
+        s.Do("tap Mission11 OnClickNpc 0", "event Mission11/missionAnimator FightEndAnimation", "wait 4.1");
+        s.AssertLost(MissionName.Mission11);
+
+        Start11(s);
+        s.Do("tap Mission11 OnClickBanner", "wait 1.1", "tap Mission11 OnClickBanner", "wait 1.1",
+            "tap Mission11 OnClickBanner", "wait 1.1", "event Mission11/missionAnimator ThrowMoneyEndAnimation",
+            "tap Mission11 Btn_GetItem M11Money1", "tap Mission11 OnClickBanner", "wait 1.1",
+            Pick("M11Money1"), "tap Mission11 OnClickNpc 0", "wait 5.1", "tap Mission11 OnClickTimeBomb",
+            Pick("M1Scissor"), "tap Mission11/m_bombPop useScissor", "event Mission11/m_bombPop setSucceed", "wait 0.1");
+        s.AssertWon(MissionName.Mission11);
+        s.AssertNoErrors();
+    }
+}
