@@ -32,4 +32,28 @@ public class Missions11To15Tests
         s.AssertWon(MissionName.Mission11);
         s.AssertNoErrors();
     }
+
+    [Fact]
+    public void Mission12()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission12).Do("tap Mission12 Btn_GetItem M12Money", "tap Mission12 OnClickNpc", "wait 1",
+            Pick("M12Money"), "tap Mission12 OnClickNpc", "wait 6.1");
+        s.AssertLost(MissionName.Mission12);
+
+        var pop = ((Mission12)s.Start(MissionName.Mission12).Mission).m_bombPop;
+        // The prefab's bomb pop holds the scissors, a GetOrSetItem.
+        var get = new GameObject("Scissor", typeof(RectTransform)).AddComponent<GetOrSetItem>();
+        get.transform.SetParent(pop.transform, false);
+        get.m_OperationName = "";
+        get.m_GetItemName = new[] { "M1Scissor" };
+        get.m_HideImages = get.m_ShowImages = get.m_VisiableImages = get.m_InVisiableImages =
+            get.m_RayCastTrueImages = get.m_RayCastFalseImages = new UnityEngine.UI.Image[0];
+        s.Do("tap Mission12 Btn_GetItem M12Money", "tap Mission12 OnClickNpc", "wait 1", "tap Mission12 Btn_GetItem M12Fork",
+            "tap Mission12 Btn_GetItem M12Grass", "tap Mission12 Btn_GetItem M12Tub", "event Mission12 CowGrazeEndAnimation",
+            "tap Mission12 Btn_GetItem M12Tub", "tap Mission12/m_bombPop Btn_Open", "tap Mission12/m_bombPop/Scissor",
+            Pick("M1Scissor"), "tap Mission12/m_bombPop useScissor", "event Mission12/m_bombPop setSucceed", "wait 0.1");
+        s.AssertWon(MissionName.Mission12);
+        s.AssertNoErrors();
+    }
 }
