@@ -56,4 +56,22 @@ public class Missions11To15Tests
         s.AssertWon(MissionName.Mission12);
         s.AssertNoErrors();
     }
+
+    [Fact]
+    public void Mission13()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission13).Do("tap Mission13 OnClickSquid", "event Mission13 SquidFightEndAnimation", "wait 0.1");
+        s.AssertLost(MissionName.Mission13);
+
+        var m = (Mission13)s.Start(MissionName.Mission13).Mission;
+        // The prefab's bomb is a draggable item.
+        m.m_bombImage.gameObject.AddComponent<ItemPickUpBase>();
+        System.IO.File.WriteAllText("/tmp/m11/dbg.txt", $"{m.transform.position} {m.m_bombImage.transform.position} {m.transform.localScale} {m.transform.parent.localScale}");
+        s.Do("tap Mission13 OnClickCurtain 1", "tap Mission13 OnClickCurtain 2", "tap Mission13 Btn_GetItem M13Bat",
+            "drag Mission13/m_bombImage 200 -500", "tap Mission13 OnClickCannonball",
+            "event Mission13 ShootOffFireworksEndAnimation", "wait 0.1");
+        s.AssertWon(MissionName.Mission13);
+        s.AssertNoErrors();
+    }
 }
