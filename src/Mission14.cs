@@ -73,7 +73,7 @@ public class Mission14 : MissionBase
 
     /// <summary>
     /// Rock, egg and banana thrown into the pool are only used up with a tween. The melon in the
-    /// pool is a losing move.
+    /// pool wins: its clip ends in OpenSucceed.
     /// </summary>
     public void OnClickPool()
     {

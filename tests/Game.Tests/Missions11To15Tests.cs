@@ -7,6 +7,21 @@ public class Missions11To15Tests
 {
     static string Pick(string item) => "tap Window_Bag/m_Content/" + item + " Btn_ItemClick";
 
+    static T Part<T>(Component parent, string name) where T : Component
+    {
+        var go = new GameObject(name, typeof(RectTransform));
+        go.transform.SetParent(parent.transform, false);
+        return go.AddComponent<T>();
+    }
+
+    static void AddExplodeRelay(MissionBase m)
+    {
+        // The prefab's explosion carries its clip relay.
+        var relay = m.m_explodeObjectAnimator.gameObject.AddComponent<ExplodeAnimationScript>();
+        relay.mission = m;
+        relay.explodeAnimator = m.m_explodeObjectAnimator;
+    }
+
     static Mission11 Start11(Session s)
     {
         var m = (Mission11)s.Start(MissionName.Mission11).Mission;
@@ -42,10 +57,10 @@ public class Missions11To15Tests
         s.AssertLost(MissionName.Mission12);
 
         var pop = ((Mission12)s.Start(MissionName.Mission12).Mission).m_bombPop;
-        // The prefab's bomb pop holds the scissors, a GetOrSetItem.
-        var get = new GameObject("Scissor", typeof(RectTransform)).AddComponent<GetOrSetItem>();
-        get.transform.SetParent(pop.transform, false);
+        // The prefab's bomb pop holds the scissors, a GetOrSetItem taking the tub.
+        var get = Part<GetOrSetItem>(pop, "Scissor");
         get.m_OperationName = "";
+        get.m_NeedItemName = "M12Tub";
         get.m_GetItemName = new[] { "M1Scissor" };
         get.m_HideImages = get.m_ShowImages = get.m_VisiableImages = get.m_InVisiableImages =
             get.m_RayCastTrueImages = get.m_RayCastFalseImages = new UnityEngine.UI.Image[0];
@@ -67,11 +82,50 @@ public class Missions11To15Tests
         var m = (Mission13)s.Start(MissionName.Mission13).Mission;
         // The prefab's bomb is a draggable item.
         m.m_bombImage.gameObject.AddComponent<ItemPickUpBase>();
-        System.IO.File.WriteAllText("/tmp/m11/dbg.txt", $"{m.transform.position} {m.m_bombImage.transform.position} {m.transform.localScale} {m.transform.parent.localScale}");
         s.Do("tap Mission13 OnClickCurtain 1", "tap Mission13 OnClickCurtain 2", "tap Mission13 Btn_GetItem M13Bat",
             "drag Mission13/m_bombImage 200 -500", "tap Mission13 OnClickCannonball",
             "event Mission13 ShootOffFireworksEndAnimation", "wait 0.1");
         s.AssertWon(MissionName.Mission13);
+        s.AssertNoErrors();
+    }
+
+    [Fact]
+    public void Mission14()
+    {
+        var s = new Session();
+        AddExplodeRelay(s.Start(MissionName.Mission14).Mission);
+        s.Do("tap Mission14 Btn_GetItem M14Melon", "tap Mission14 OnClickMonkey", "event Mission14 ThrowMelonMonkeyEndAnimation",
+            "event Mission14/m_explodeObjectAnimator bombOver", "wait 0.1");
+        s.AssertLost(MissionName.Mission14);
+
+        s.Start(MissionName.Mission14).Do("tap Mission14 Btn_GetItem M14Rock", "tap Mission14 OnClickPool", "wait 0.6",
+            "tap Mission14 Btn_GetItem M14Egg", "tap Mission14 OnClickPool", "wait 0.6",
+            "tap Mission14 Btn_GetItem M14Banana", "tap Mission14 OnClickPool", "wait 0.6",
+            "tap Mission14 Btn_GetItem M14Melon", "tap Mission14 OnClickPool", "event Mission14 OpenSucceed");
+        s.AssertWon(MissionName.Mission14);
+        s.AssertNoErrors();
+    }
+
+    [Fact]
+    public void Mission15()
+    {
+        var s = new Session();
+        AddExplodeRelay(s.Start(MissionName.Mission15).Mission);
+        s.Do("tap Mission15 OnClickMine", "event Mission15/m_explodeObjectAnimator bombOver", "wait 0.1");
+        s.AssertLost(MissionName.Mission15);
+
+        var m = (Mission15)s.Start(MissionName.Mission15).Mission;
+        // The prefab holds the clock's pop with its own hands.
+        var pop = Part<ClockPop>(m, "ClockPop");
+        pop.m_mission = m;
+        pop.m_hourImage = Part<UnityEngine.UI.Image>(pop, "Hour");
+        pop.m_minuteImage = Part<UnityEngine.UI.Image>(pop, "Minute");
+        s.Do("tap Mission15/ClockPop Btn_Open");
+        for (int i = 0; i < 3; i++) s.Do("tap Mission15/ClockPop OnClickHour");
+        for (int i = 0; i < 9; i++) s.Do("tap Mission15/ClockPop OnClickMinute");
+        s.Do("event Mission15 NpcOpenFireEndAnimation", "tap Mission15 Btn_GetItem M15Cap", "tap Mission15 OnClickMine",
+            "tap Mission15 OnClickTimebomb", "event Mission15 PlayerMineEndAnimation", "wait 0.1");
+        s.AssertWon(MissionName.Mission15);
         s.AssertNoErrors();
     }
 }
