@@ -21,7 +21,7 @@ public class Missions16To20Tests
         s.Start(name);
     }
 
-    // Holds the machine from press to release; the sweep starts on the frame after the press.
+    // A finger held on the machine (the start's tap releases at once); the sweep starts a frame later.
     static void Hold(Session s, TouchButton machine, float seconds)
     {
         machine.OnPointerDown(null);
@@ -55,6 +55,67 @@ public class Missions16To20Tests
         s.AssertNoErrors();
     }
 
+    // The prefab's scene item, draggable.
+    static void Draggable(GameObject go, string itemName) => go.AddComponent<ItemPickUpBase>().itemName = itemName;
+
+    [Fact]
+    public void Mission17()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission17);
+        var m = (Mission17)s.Mission;
+        Draggable(m.m_compactDiskObject, "compactDisk");
+        Draggable(m.m_bombObject, "bombImage");
+        s.Do("drag Mission17/m_compactDiskObject 0 0", "event Mission17 UseCompactDiskEndAnimation", "wait 2",
+            "tap Mission17 Btn_GetItem M17Comb", "tap Window_Bag/m_Content/M17Comb Btn_ItemClick",
+            "tap Mission17 OnClickSadako", "drag Mission17/m_bombObject 0 0", "wait 4.1");
+        Won(s, MissionName.Mission17);
+        Draggable(((Mission17)s.Mission).m_compactDiskObject, "compactDisk");
+        s.Do("drag Mission17/m_compactDiskObject 0 0", "event Mission17 UseCompactDiskEndAnimation", "wait 8.1");
+        s.AssertLost(MissionName.Mission17);
+        s.AssertNoErrors();
+    }
+
+    static void Missiles(Session s, int count)
+    {
+        s.Do("wait 4.1", "event Mission18 PlaneMissileEndAnimation");
+        for (int i = 1; i < count; i++) s.Do("wait 7.6", "event Mission18 PlaneMissileEndAnimation");
+    }
+
+    [Fact]
+    public void Mission18()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission18);
+        Missiles(s, 2);
+        // The prefab's throwable item.
+        var item = new GameObject("Item", typeof(RectTransform));
+        item.transform.SetParent(s.Mission.transform, false);
+        Draggable(item, "item");
+        s.Do("tap Mission18 OnClickHouseHaemalStrand", "wait 1.1", "tap Mission18 OnClickHouseHaemalStrand", "wait 0.6",
+            "tap Mission18 OnClickPlaneHaemalStrand", "wait 1.1", "tap Mission18 OnClickPlaneHaemalStrand", "wait 2.1",
+            "drag Mission18/Item 0 0", "wait 1.1");
+        Won(s, MissionName.Mission18);
+        Missiles(s, 3);
+        s.Do("wait 1.6");
+        Explode(s);
+        s.AssertLost(MissionName.Mission18);
+        s.AssertNoErrors();
+    }
+
+    [Fact]
+    public void Mission19()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission19);
+        s.Do("tap Mission19 TouchTree", "tap Mission19 TouchTree", "tap Mission19 OnClickWellButton", "wait 2.7",
+            "tap Mission19 OnClickXianButton", "wait 4.3");
+        Won(s, MissionName.Mission19);
+        s.Do("tap Mission19 OnClickBomb 0", "wait 1.6");
+        s.AssertLost(MissionName.Mission19);
+        s.AssertNoErrors();
+    }
+
     [Fact]
     public void Mission20()
     {
@@ -64,9 +125,10 @@ public class Missions16To20Tests
         var left = new GameObject("Left", typeof(RectTransform)).AddComponent<MoveDirectionButton>();
         left.transform.SetParent(s.Mission.transform, false);
         left.buttonVector = MoveDirectionButton.MoveDirectionVector.left;
-        left.OnPointerDown(null);
+        left.OnPointerDown(null); // held, as in Hold
         s.Do("wait 0.5", "tap Mission20 OnClickPowerOff", "wait 1.6");
         Won(s, MissionName.Mission20);
+        // Time out: a minesweeper cell does nothing here, as the placeholder shows its hit marker from the start.
         s.Do("wait 60");
         Explode(s);
         s.AssertLost(MissionName.Mission20);
