@@ -108,10 +108,11 @@ public class Missions16To20Tests
     {
         var s = new Session();
         s.Start(MissionName.Mission19);
-        s.Do("tap Mission19 TouchTree", "tap Mission19 TouchTree", "tap Mission19 OnClickWellButton", "wait 2.7",
-            "tap Mission19 OnClickXianButton", "wait 4.3");
+        // Two shakes give the branch; thrown in the well, it brings Xian up with his bombs behind him.
+        string[] up = { "tap Mission19 TouchTree", "tap Mission19 TouchTree", "tap Mission19 OnClickWellButton", "wait 2.7" };
+        s.Do(up).Do("tap Mission19 OnClickXianButton", "wait 4.3");
         Won(s, MissionName.Mission19);
-        s.Do("tap Mission19 OnClickBomb 0", "wait 1.6");
+        s.Do(up).Do("tap Mission19 OnClickBomb 0", "wait 1.6");
         s.AssertLost(MissionName.Mission19);
         s.AssertNoErrors();
     }
