@@ -129,8 +129,11 @@ public class Missions16To20Tests
         left.OnPointerDown(null); // held, as in Hold
         s.Do("wait 0.5", "tap Mission20 OnClickPowerOff", "wait 1.6");
         Won(s, MissionName.Mission20);
-        // Time out: a minesweeper cell does nothing here, as the placeholder shows its hit marker from the start.
-        s.Do("wait 60");
+        // The prefab holds the minesweeper and its hit marker hidden until they are used.
+        var m = (Mission20)s.Mission;
+        m.m_minesweepeObject.SetActive(false);
+        m.m_minesweepeImage.gameObject.SetActive(false);
+        s.Do("tap Mission20 OnClickMineIconButton", "tap Mission20 OnClickMinesweepe 0", "wait 0.6");
         Explode(s);
         s.AssertLost(MissionName.Mission20);
         s.AssertNoErrors();
