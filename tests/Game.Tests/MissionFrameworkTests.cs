@@ -1,0 +1,450 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The mission framework (jobs 9–13, 18, 19, 22, 23) and its rules, each played from a fresh install.
+/// </summary>
+public class MissionFrameworkTests
+{
+    static string Slot(string item) => "Window_Bag/m_Content/" + item;
+
+    static bool Shown(string path) => GameObject.Find(path) != null;
+
+    /// <summary>Starts a mission with the scene parts its prefab holds, added before it starts.</summary>
+    static MissionBase Go(Session s, MissionName name, Action<MissionBase> parts)
+    {
+        GameManager.Instance.StartMission(name);
+        parts(s.Mission);
+        s.Do("wait 2");
+        return s.Mission;
+    }
+
+    /// <summary>A scene image (100×100) of a mission prefab, at (x, y) in the mission.</summary>
+    static GameObject Piece(MissionBase mission, string name, float x = 0, float y = 0)
+    {
+        var go = new GameObject(name, typeof(RectTransform));
+        go.transform.SetParent(mission.transform, false);
+        go.transform.localPosition = new Vector3(x, y, 0);
+        go.AddComponent<Image>().sprite = AssetBundleManager.Instance.LoadAsset<Sprite>(AssetBundleNames.textures, name);
+        return go;
+    }
+
+    /// <summary>A scene part as the prefab holds it: a piece carrying T (an operation named after the piece).</summary>
+    static T Part<T>(MissionBase mission, string name, float x = 0, float y = 0) where T : Component
+    {
+        T part = Piece(mission, name, x, y).AddComponent<T>();
+        // A prefab stores the arrays it leaves unset as empty ones.
+        foreach (var f in typeof(T).GetFields().Where(f => f.FieldType.IsArray && f.GetValue(part) == null))
+        {
+            f.SetValue(part, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+        }
+        if (part is OperationBase op)
+        {
+            op.m_OperationName = name;
+        }
+        return part;
+    }
+
+    /// <summary>A finger pressing (down) or letting go of an object; the start's tap does both at once.</summary>
+    static void Press(string path, bool down)
+    {
+        GameObject go = Play.Player.Find(path);
+        var data = new PointerEventData(null) { position = go.transform.position };
+        foreach (var h in go.GetComponents<IPointerDownHandler>()) if (down) h.OnPointerDown(data);
+        foreach (var h in go.GetComponents<IPointerUpHandler>()) if (!down) h.OnPointerUp(data);
+    }
+
+    static bool Near(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.01f;
+
+    static Image Img(Component part) => part.GetComponent<Image>();
+
+    // ---- job 9: mission start ----
+
+    [Fact]
+    public void Start_MadeWithItsName_BagEmptied_HintBlocksTouchThenGivesItBack_CountdownShown()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission1).Do("tap Mission1 Btn_GetItem M1Scissor");
+        GameManager.Instance.StartMission(MissionName.Mission1);
+        s.Do("wait 0.1");
+        var m = (Mission1)s.Mission;
+        var bag = s.Window<Window_Bag>(WindowName.Window_Bag);
+        Assert.Equal(MissionName.Mission1, m.m_MissionName);
+        Assert.True(s.IsOpen(WindowName.Window_Bag));
+        Assert.False(Shown(Slot("M1Scissor")));
+        Assert.True(m.m_TouchMask.activeSelf && bag.m_TouchMask.activeSelf);
+        s.Do("wait 1.9");
+        Assert.False(m.m_TouchMask.activeSelf || bag.m_TouchMask.activeSelf);
+        Assert.Equal("00:58", m.bombTimeText.text);
+        s.AssertNoErrors();
+    }
+
+    // ---- job 10: the bag ----
+
+    [Fact]
+    public void Bag_ItemsAppear_TapSelectsAndUnselects_UseKeepsOrRemoves_NothingSelectedIsHarmless()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission2).Do("tap Mission2 Btn_GetItem M2Shower");
+        var bag = s.Window<Window_Bag>(WindowName.Window_Bag);
+        Assert.True(Shown(Slot("M2Shower")) && bag.IsSelect("M2Shower"));
+        Assert.Equal("M2Shower", UIRoot.Instance.m_TopText.text);
+        Assert.True(UIRoot.Instance.m_TopText.gameObject.activeSelf);
+        s.Do("tap " + Slot("M2Shower") + " Btn_ItemClick", "tap Mission2/bombPop useScissor");
+        Assert.False(bag.IsSelect("M2Shower"));
+        Assert.True(Shown(Slot("M2Shower")));
+        s.Do("tap " + Slot("M2Shower") + " Btn_ItemClick", "tap Mission2 useShower");
+        Assert.True(bag.IsSelect("M2Shower"));
+        s.Do("tap Mission2/bombPop useScissor");
+        Assert.False(Shown(Slot("M2Shower")) || bag.IsSelect("M2Shower"));
+        s.AssertNoErrors();
+    }
+
+    [Fact]
+    public void Bag_BagPopItemOpensItsPop()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission6);
+        // The remote's pop, a part of the Mission6 prefab (hidden until opened).
+        var pop = Part<RemotePop>(s.Mission, "M6Remote");
+        pop.missionBase = s.Mission;
+        pop.gameObject.SetActive(false);
+        s.Do("tap Mission6 TouchChildButton");
+        Assert.False(pop.gameObject.activeSelf);
+        s.Do("tap Mission6 TouchDrawerButon", "tap Mission6 Btn_GetItem M6Sugar", "tap " + Slot("M6Remote") + " Btn_ItemClick");
+        Assert.True(pop.gameObject.activeSelf);
+        s.Do("tap Mission6/M6Remote Btn_Close");
+        Assert.False(pop.gameObject.activeSelf);
+        s.AssertNoErrors();
+    }
+
+    // ---- job 11: pops ----
+
+    [Fact]
+    public void Pops_OpenAndClose_TheTopOneFirst_MissionClosesItsPop()
+    {
+        var s = new Session();
+        var m = (Mission2)Go(s, MissionName.Mission2, mission => Part<PopBase>(mission, "Pop"));
+        s.Do("tap Mission2/bombPop OpenBombPop", "tap Mission2/Pop Btn_Open");
+        Assert.True(Shown("Mission2/bombPop") && Shown("Mission2/Pop"));
+        s.Do("tap Mission2/bombPop Btn_Close");
+        Assert.False(Shown("Mission2/Pop"));
+        Assert.True(Shown("Mission2/bombPop"));
+        s.Do("tap Mission2/soilBomb bursterBomb");
+        Assert.False(Shown("Mission2/bombPop"));
+        s.AssertNoErrors();
+    }
+
+    // ---- job 12: time out ----
+
+    [Fact]
+    public void TimeOut_ClosesPopsAndExplodes_FailurePanelRetriesOrGoesBack()
+    {
+        var s = new Session();
+        var m = (Mission1)s.Start(MissionName.Mission1).Do("tap Mission1/bombPop OpenBombPop", "wait 58").Mission;
+        Assert.Equal("00:00", m.bombTimeText.text);
+        Assert.False(m.bombPop.gameObject.activeSelf);
+        Assert.True(m.m_explodeObjectAnimator.GetCurrentAnimatorStateInfo(0).IsName("ExplodeAnimation"));
+        Assert.False(s.IsOpen(WindowName.Window_Common));
+        // The explosion's clip relay, a part of the Mission1 prefab.
+        var relay = m.m_explodeObjectAnimator.gameObject.AddComponent<ExplodeAnimationScript>();
+        relay.mission = m;
+        relay.explodeAnimator = m.m_explodeObjectAnimator;
+        s.Do("event Mission1/m_explodeObjectAnimator bombOver");
+        s.AssertLost(MissionName.Mission1);
+        s.Do("tap Window_Common Btn_Restry");
+        Assert.False(s.IsOpen(WindowName.Window_Common));
+        Assert.NotSame(m, s.Mission);
+        Assert.Equal("01:00", ((Mission1)s.Mission).bombTimeText.text);
+        m = (Mission1)s.Do("wait 60").Mission;
+        relay = m.m_explodeObjectAnimator.gameObject.AddComponent<ExplodeAnimationScript>();
+        relay.mission = m;
+        s.Do("event Mission1/m_explodeObjectAnimator bombOver", "tap Window_Common Btn_BackToStart");
+        Assert.True(s.IsOpen(WindowName.Window_Start) && s.Mission == null);
+        Assert.False(s.IsOpen(WindowName.Window_Common));
+        s.AssertNoErrors();
+    }
+
+    // ---- job 13: win ----
+
+    static void WinMission1(Session s)
+    {
+        s.Start(MissionName.Mission1).Do("tap Mission1 Btn_GetItem M1Scissor", "tap " + Slot("M1Scissor") + " Btn_ItemClick",
+            "tap Mission1/bombPop useScissor", "event Mission1/bombPop setSucceed");
+    }
+
+    [Fact]
+    public void Win_OpensTheNextMission_CongratulationYesLikesAndGoesBack_CancelGoesBack()
+    {
+        var s = new Session();
+        WinMission1(s);
+        s.AssertWon(MissionName.Mission1);
+        s.Do("tap Window_CW Btn_CWYes");
+        Assert.Equal(AppConst.LikeUrl, EngineLoop.LastOpenedURL);
+        Assert.True(s.IsOpen(WindowName.Window_Start) && s.Mission == null);
+        EngineLoop.LastOpenedURL = null;
+        WinMission1(s);
+        s.Do("tap Window_CW Btn_CWCancel");
+        Assert.Null(EngineLoop.LastOpenedURL);
+        Assert.True(s.IsOpen(WindowName.Window_Start) && s.Mission == null);
+        s.AssertNoErrors();
+    }
+
+    // ---- job 18: operations (scene parts) ----
+
+    static UIDETB Scratch(MissionBase mission, string method, string item, UIDETB.DrawType type)
+    {
+        var part = Part<UIDETB>(mission, method);
+        part.m_NeedItemName = item;
+        part.m_DrawType = type;
+        part.m_Image = Img(part);
+        part.m_regionTex = part.m_Image.sprite.texture;
+        part.m_BrushScale = 200;
+        return part;
+    }
+
+    [Fact]
+    public void Operations_PaintAndEraseCompletePastTheRate_CallTheMission_AndComeBackDone()
+    {
+        Action<MissionBase> parts = m =>
+        {
+            // A paint and a scratch part of the Mission9 prefab (a brush wide enough for one tap).
+            Scratch(m, "OnClickDVD", "M9OpticalDisk2", UIDETB.DrawType.Draw);
+            Scratch(m, "OnClickCupboard", "M9Hammer", UIDETB.DrawType.Eraser);
+        };
+        var s = new Session();
+        var m9 = (Mission9)Go(s, MissionName.Mission9, parts);
+        s.Do("tap Mission9/OnClickDVD");
+        Assert.True(m9.m_dvdButton.interactable);
+        s.Do("tap Mission9 Btn_GetItem M9OpticalDisk2", "tap Mission9/OnClickDVD", "tap Mission9 Btn_GetItem M9Hammer", "tap Mission9/OnClickCupboard");
+        Assert.False(m9.m_dvdButton.interactable);
+        Assert.True(m9.npcAnimator.GetCurrentAnimatorStateInfo(0).IsName("NpcComingOutAnimation"));
+        Assert.False(Shown(Slot("M9OpticalDisk2")) || Shown(Slot("M9Hammer")));
+        void AssertDone(Session again)
+        {
+            var m = (Mission9)Go(again, MissionName.Mission9, parts);
+            var ops = m.GetComponentsInChildren<UIDETB>();
+            Assert.All(ops, op => Assert.False(op.enabled || Img(op).raycastTarget));
+            Assert.Equal(new[] { true, false }, ops.Select(op => Img(op).enabled));
+            Assert.True(m.m_dvdButton.interactable);
+        }
+        AssertDone(s);
+        AssertDone(new Session(false));
+        s.AssertNoErrors();
+    }
+
+    static MoveItem Mover(MissionBase mission, string name, bool rewind)
+    {
+        var part = Part<MoveItem>(mission, name);
+        part.m_CanRewind = rewind;
+        part.m_MoveInfos = new[] { new MoveInfo { m_Trans = (RectTransform)part.transform, m_TargetPos = new Vector2(100, 50) } };
+        return part;
+    }
+
+    [Fact]
+    public void Operations_MoveItemMovesOnce_OrBackAndForthWithRewind()
+    {
+        var s = new Session();
+        MoveItem door = null, drawer = null;
+        // A door and a drawer of a mission prefab.
+        Go(s, MissionName.Mission9, m => { door = Mover(m, "Door", false); drawer = Mover(m, "Drawer", true); });
+        s.Do("tap Mission9/Door", "tap Mission9/Drawer", "wait 1.1");
+        Assert.True(Near(new Vector3(100, 50), door.transform.localPosition) && Near(new Vector3(100, 50), drawer.transform.localPosition));
+        s.Do("tap Mission9/Door", "tap Mission9/Drawer", "wait 1.1");
+        Assert.True(Near(new Vector3(100, 50), door.transform.localPosition) && Near(Vector3.zero, drawer.transform.localPosition));
+        s.AssertNoErrors();
+    }
+
+    [Fact]
+    public void Operations_GetOrSetItemNeedsItsItem_GivesItems_SwapsImages_CallsTheMission_DelayedLater()
+    {
+        var s = new Session();
+        var m9 = (Mission9)s.Start(MissionName.Mission9).Mission;
+        // The DVD player and the cupboard with the disc, parts of the Mission9 prefab.
+        var dvd = Part<GetOrSetItem>(m9, "OnClickDVD");
+        dvd.m_NeedItemName = dvd.m_FloatingTextId = "M9OpticalDisk2";
+        dvd.m_HideImages = new[] { Img(dvd) };
+        var cupboard = Part<GetOrSetItem>(m9, "OpenCupboard");
+        cupboard.m_GetItemName = new[] { "M9OpticalDisk2" };
+        cupboard.m_HideImages = new[] { Img(cupboard) };
+        cupboard.m_DelayStart = 1;
+        s.Do("tap Mission9/OnClickDVD");
+        Assert.Equal("M9OpticalDisk2", UIRoot.Instance.m_TopText.text);
+        Assert.True(m9.m_dvdButton.interactable && Shown("Mission9/OnClickDVD"));
+        s.Do("tap Mission9/OpenCupboard", "wait 0.5");
+        Assert.True(Shown(Slot("M9OpticalDisk2")) && Shown("Mission9/OpenCupboard"));
+        Assert.DoesNotContain("OpenCupboard", EngineLoop.Log);
+        s.Do("wait 1.1");
+        Assert.False(Shown("Mission9/OpenCupboard"));
+        Assert.Contains("OpenCupboard", EngineLoop.Log);
+        s.Do("tap " + Slot("M9OpticalDisk2") + " Btn_ItemClick", "tap Mission9/OnClickDVD", "wait 0.6");
+        Assert.False(m9.m_dvdButton.interactable || Shown("Mission9/OnClickDVD") || Shown(Slot("M9OpticalDisk2")));
+        s.AssertNoErrors();
+    }
+
+    [Fact]
+    public void Operations_GetSetItemSwapsImagesOneWayThenBack()
+    {
+        var s = new Session();
+        var m9 = (Mission9)s.Start(MissionName.Mission9).Mission;
+        // The TV switch, a part of the Mission9 prefab.
+        var tv = Part<GetSetItem>(m9, "TV");
+        tv.m_HideImages = new[] { m9.m_TVImage };
+        tv.m_ShowImages = new[] { m9.m_TV2Image };
+        s.Do("tap Mission9/TV SmoothHandle", "wait 0.6");
+        Assert.False(m9.m_TVImage.gameObject.activeSelf);
+        Assert.Equal(1, m9.m_TV2Image.color.a);
+        s.Do("tap Mission9/TV SmoothFlip", "wait 0.6");
+        Assert.True(m9.m_TVImage.gameObject.activeSelf && !m9.m_TV2Image.gameObject.activeSelf);
+        s.AssertNoErrors();
+    }
+
+    // ---- job 19: dragging ----
+
+    [Fact]
+    public void Drag_PickUpItemReportsMoveAndDrop_AndSnapsBack()
+    {
+        var s = new Session();
+        var m7 = (Mission7)s.Start(MissionName.Mission7).Mission;
+        // The dragged bomb, a part of the Mission7 prefab.
+        var bomb = Part<ItemPickUpBase>(m7, "Bomb", 200, 0);
+        s.Do("drag Mission7/Bomb 300 300");
+        Assert.True(Near(new Vector3(200, 0), bomb.transform.position));
+        Assert.False(m7.antitankGrenadeAnimator.GetCurrentAnimatorStateInfo(0).IsName("AntitankGrenadeAnimation"));
+        s.Do("tap Mission7 Btn_GetItem M7Shampoo", "drag Mission7/Bomb 0 -10");
+        Assert.True(m7.antitankGrenadeAnimator.GetCurrentAnimatorStateInfo(0).IsName("AntitankGrenadeAnimation"));
+        Assert.True(Near(m7.shampooImage.transform.position, bomb.transform.position));
+        s.AssertNoErrors();
+    }
+
+    [Fact]
+    public void Drag_BroomCarriesTheKnife_AndHidesBelowTheFloor()
+    {
+        var s = new Session();
+        s.Start(MissionName.Mission1);
+        // A knife and a broom, parts of a mission prefab.
+        var knife = (RectTransform)Piece(s.Mission, "Knife", 0, 100).transform;
+        Part<DragBroom>(s.Mission, "Broom", 200, 100).m_KnifeTrans = knife;
+        s.Do("drag Mission1/Broom 200 -50");
+        Assert.True(Shown("Mission1/Broom") && knife.anchoredPosition == new Vector2(0, 100));
+        s.Do("drag Mission1/Broom 20 100");
+        Assert.True(Shown("Mission1/Broom"));
+        s.Do("drag Mission1/Broom 50 -50");
+        Assert.Equal(new Vector2(50, -50), knife.anchoredPosition);
+        Assert.False(Shown("Mission1/Broom"));
+        s.AssertNoErrors();
+    }
+
+    [Fact]
+    public void Drag_FireCutsMission2sFuseInItsZone_AndSnapsBack()
+    {
+        var s = new Session();
+        MisssionBomb2 fire = null;
+        // The soil bomb's fire, a part of the Mission2 prefab.
+        var m2 = (Mission2)Go(s, MissionName.Mission2, m => (fire = Part<MisssionBomb2>(m, "Fire", -150, -100)).mission2 = (Mission2)m);
+        s.Do("drag Mission2/Fire 0 0");
+        Assert.True(m2.timeBombLine.gameObject.activeSelf && !m2.isRemoveTimeBomb);
+        s.Do("drag Mission2/Fire 80 -75");
+        Assert.True(m2.isRemoveTimeBomb && m2.timeBombBreakLine.gameObject.activeSelf && !m2.timeBombLine.gameObject.activeSelf);
+        Assert.True(Near(new Vector3(-150, -100), fire.transform.localPosition));
+        s.AssertNoErrors();
+    }
+
+    // ---- job 22: hold and direction buttons ----
+
+    [Fact]
+    public void Buttons_TouchButtonForwardsPressAndRelease_DirectionButtonSendsItsWay()
+    {
+        var s = new Session();
+        var m16 = (Mission16)s.Start(MissionName.Mission16).Mission;
+        // The machine's hold button, a part of the Mission16 prefab.
+        Part<TouchButton>(m16, "Machine").mission = m16;
+        s.Do("tap Mission16 Btn_GetItem M16GameHammer", "tap " + Slot("M16GameHammer") + " Btn_ItemClick");
+        Press("Mission16/Machine", true);
+        s.Do("wait 0.4");
+        Assert.True(m16.m_powerGaugesObject.activeSelf);
+        Press("Mission16/Machine", false);
+        Assert.False(m16.m_powerGaugesObject.activeSelf);
+        Assert.True(Shown(Slot("M9WaterGun")));
+        var m20 = (Mission20)s.Start(MissionName.Mission20).Mission;
+        // The left button, a part of the Mission20 prefab.
+        Part<MoveDirectionButton>(m20, "Left").buttonVector = MoveDirectionButton.MoveDirectionVector.left;
+        Press("Mission20/Left", true);
+        s.Do("wait 0.6");
+        Assert.Equal(10, m20.m_playerHeadImage.transform.localEulerAngles.z, 2);
+        Press("Mission20/Left", false);
+        s.Do("wait 0.6");
+        Assert.Equal(0, m20.m_playerHeadImage.transform.localEulerAngles.z, 2);
+        s.AssertNoErrors();
+    }
+
+    // ---- job 23: props ----
+
+    [Fact]
+    public void Props_CloneCopiesEveryField()
+    {
+        var props = new Props();
+        var fields = typeof(Props).GetFields();
+        for (int i = 0; i < fields.Length; i++)
+        {
+            Type t = fields[i].FieldType;
+            fields[i].SetValue(props, t == typeof(string) ? "v" + i : t.IsEnum ? Enum.ToObject(t, 1) : Convert.ChangeType(i + 1, t));
+        }
+        Props copy = props.Clone();
+        Assert.NotSame(props, copy);
+        Assert.All(fields, f => Assert.Equal(f.GetValue(props), f.GetValue(copy)));
+    }
+
+    // ---- the rules ----
+
+    [Fact]
+    public void Rule_AMissionEndsOnce()
+    {
+        var s = new Session();
+        WinMission1(s);
+        MissionBase m = s.Mission;
+        // The explosion's clip relay, a part of the Mission1 prefab.
+        m.m_explodeObjectAnimator.gameObject.AddComponent<ExplodeAnimationScript>().mission = m;
+        s.Do("event Mission1/bombPop setSucceed", "event Mission1/m_explodeObjectAnimator bombOver");
+        Assert.Single(EngineLoop.PlayedClips, SoundName.succeed.ToString());
+        Assert.Equal(GameState.GameSucceed, m.gameState);
+        Assert.False(s.IsOpen(WindowName.Window_Common));
+        s.AssertNoErrors();
+    }
+
+    [Fact]
+    public void Rule_TheCountdownStopsOutsideGameGame()
+    {
+        var s = new Session();
+        var m2 = (Mission2)s.Start(MissionName.Mission2).Do("tap Mission2 userFireBombForTimeBomb", "wait 5").Mission;
+        Assert.Equal(GameState.GameRemoveBomb, m2.gameState);
+        Assert.Equal("00:58", m2.bombTimeText.text);
+    }
+
+    [Theory]
+    [InlineData(10, 20, true)]
+    [InlineData(40, 60, true)]
+    [InlineData(9.9f, 30, false)]
+    [InlineData(40.1f, 30, false)]
+    [InlineData(20, 19.9f, false)]
+    [InlineData(20, 60.1f, false)]
+    public void Rule_CollisionBoxHoldsItsEdges(float x, float y, bool inside)
+    {
+        Assert.Equal(inside, Tools.Unit.Unit.isCollision(x, y, 10, 20, 30, 40));
+    }
+
+    [Theory]
+    [InlineData(75, "01:15")]
+    [InlineData(5, "00:05")]
+    [InlineData(600, "10:00")]
+    [InlineData(0, "00:00")]
+    [InlineData(-3, "00:00")]
+    public void Rule_BombTimeIsMinutesAndSeconds(int seconds, string shown)
+    {
+        Assert.Equal(shown, Tools.Unit.Unit.getBombTime(seconds));
+    }
+}
