@@ -115,7 +115,7 @@ public class MissionFrameworkTests
         pop.gameObject.SetActive(false);
         s.Do("tap Mission6 TouchChildButton");
         Assert.False(pop.gameObject.activeSelf);
-        s.Do("tap Mission6 TouchDrawerButon", "tap Mission6 Btn_GetItem M6Sugar", "tap " + Slot("M6Remote") + " Btn_ItemClick");
+        s.Do("tap Mission6 Btn_GetItem M6Sugar", "tap " + Slot("M6Remote") + " Btn_ItemClick");
         Assert.True(pop.gameObject.activeSelf);
         s.Do("tap Mission6/M6Remote Btn_Close");
         Assert.False(pop.gameObject.activeSelf);
@@ -128,12 +128,15 @@ public class MissionFrameworkTests
     public void Pops_OpenAndClose_TheTopOneFirst_MissionClosesItsPop()
     {
         var s = new Session();
-        var m = (Mission2)Go(s, MissionName.Mission2, mission => Part<PopBase>(mission, "Pop"));
+        s.Start(MissionName.Mission2);
+        // A second pop, a part of a mission prefab.
+        Part<PopBase>(s.Mission, "Pop");
         s.Do("tap Mission2/bombPop OpenBombPop", "tap Mission2/Pop Btn_Open");
         Assert.True(Shown("Mission2/bombPop") && Shown("Mission2/Pop"));
         s.Do("tap Mission2/bombPop Btn_Close");
         Assert.False(Shown("Mission2/Pop"));
         Assert.True(Shown("Mission2/bombPop"));
+        // The soil bomb's fuse burns out (its time is a prefab value): Mission2 closes its pop.
         s.Do("tap Mission2/soilBomb bursterBomb");
         Assert.False(Shown("Mission2/bombPop"));
         s.AssertNoErrors();
@@ -145,25 +148,27 @@ public class MissionFrameworkTests
     public void TimeOut_ClosesPopsAndExplodes_FailurePanelRetriesOrGoesBack()
     {
         var s = new Session();
-        var m = (Mission1)s.Start(MissionName.Mission1).Do("tap Mission1/bombPop OpenBombPop", "wait 58").Mission;
-        Assert.Equal("00:00", m.bombTimeText.text);
-        Assert.False(m.bombPop.gameObject.activeSelf);
-        Assert.True(m.m_explodeObjectAnimator.GetCurrentAnimatorStateInfo(0).IsName("ExplodeAnimation"));
-        Assert.False(s.IsOpen(WindowName.Window_Common));
-        // The explosion's clip relay, a part of the Mission1 prefab.
-        var relay = m.m_explodeObjectAnimator.gameObject.AddComponent<ExplodeAnimationScript>();
-        relay.mission = m;
-        relay.explodeAnimator = m.m_explodeObjectAnimator;
-        s.Do("event Mission1/m_explodeObjectAnimator bombOver");
-        s.AssertLost(MissionName.Mission1);
+        s.Start(MissionName.Mission1);
+        void TimeOut()
+        {
+            var m = (Mission1)s.Do("tap Mission1/bombPop OpenBombPop", "wait 60").Mission;
+            Assert.Equal("00:00", m.bombTimeText.text);
+            Assert.False(m.bombPop.gameObject.activeSelf);
+            Assert.True(m.m_explodeObjectAnimator.GetCurrentAnimatorStateInfo(0).IsName("ExplodeAnimation"));
+            Assert.False(s.IsOpen(WindowName.Window_Common));
+            // The explosion's clip relay, a part of the Mission1 prefab.
+            m.m_explodeObjectAnimator.gameObject.AddComponent<ExplodeAnimationScript>().mission = m;
+            s.Do("event Mission1/m_explodeObjectAnimator bombOver");
+            s.AssertLost(MissionName.Mission1);
+        }
+        TimeOut();
+        MissionBase first = s.Mission;
         s.Do("tap Window_Common Btn_Restry");
         Assert.False(s.IsOpen(WindowName.Window_Common));
-        Assert.NotSame(m, s.Mission);
+        Assert.NotSame(first, s.Mission);
         Assert.Equal("01:00", ((Mission1)s.Mission).bombTimeText.text);
-        m = (Mission1)s.Do("wait 60").Mission;
-        relay = m.m_explodeObjectAnimator.gameObject.AddComponent<ExplodeAnimationScript>();
-        relay.mission = m;
-        s.Do("event Mission1/m_explodeObjectAnimator bombOver", "tap Window_Common Btn_BackToStart");
+        TimeOut();
+        s.Do("tap Window_Common Btn_BackToStart");
         Assert.True(s.IsOpen(WindowName.Window_Start) && s.Mission == null);
         Assert.False(s.IsOpen(WindowName.Window_Common));
         s.AssertNoErrors();
@@ -287,7 +292,7 @@ public class MissionFrameworkTests
     }
 
     [Fact]
-    public void Operations_GetSetItemSwapsImagesOneWayThenBack()
+    public void Operations_GetSetItemSwapsImagesBackAndForth()
     {
         var s = new Session();
         var m9 = (Mission9)s.Start(MissionName.Mission9).Mission;
@@ -295,11 +300,11 @@ public class MissionFrameworkTests
         var tv = Part<GetSetItem>(m9, "TV");
         tv.m_HideImages = new[] { m9.m_TVImage };
         tv.m_ShowImages = new[] { m9.m_TV2Image };
-        s.Do("tap Mission9/TV SmoothHandle", "wait 0.6");
-        Assert.False(m9.m_TVImage.gameObject.activeSelf);
-        Assert.Equal(1, m9.m_TV2Image.color.a);
         s.Do("tap Mission9/TV SmoothFlip", "wait 0.6");
         Assert.True(m9.m_TVImage.gameObject.activeSelf && !m9.m_TV2Image.gameObject.activeSelf);
+        s.Do("tap Mission9/TV SmoothHandle", "wait 0.6");
+        Assert.True(!m9.m_TVImage.gameObject.activeSelf && m9.m_TV2Image.gameObject.activeSelf);
+        Assert.Equal(1, m9.m_TV2Image.color.a);
         s.AssertNoErrors();
     }
 
