@@ -5,30 +5,8 @@ using Xunit;
 // a win earlier in the same session would have done.
 public class Missions11To15Tests
 {
-    static string Pick(string item) => "tap Window_Bag/m_Content/" + item + " Btn_ItemClick";
-
-    static T Part<T>(Component parent, string name) where T : Component
-    {
-        var go = new GameObject(name, typeof(RectTransform));
-        go.transform.SetParent(parent.transform, false);
-        return go.AddComponent<T>();
-    }
-
-    static void AddExplodeRelay(MissionBase m)
-    {
-        // The prefab's explosion carries its clip relay.
-        var relay = m.m_explodeObjectAnimator.gameObject.AddComponent<ExplodeAnimationScript>();
-        relay.mission = m;
-        relay.explodeAnimator = m.m_explodeObjectAnimator;
-    }
-
-    static Mission11 Start11(Session s)
-    {
-        var m = (Mission11)s.Start(MissionName.Mission11).Mission;
-        // The prefab's animator carries the clip relay.
-        m.missionAnimator.gameObject.AddComponent<Mission11AnimationScript>().mission11 = m;
-        return m;
-    }
+    // The prefab's animator carries the clip relay.
+    static void Start11(Session s) => s.Start(MissionName.Mission11).Relay<Mission11AnimationScript>("missionAnimator");
 
     [Fact]
     public void Mission11()
@@ -42,8 +20,8 @@ public class Missions11To15Tests
         s.Do("tap Mission11 OnClickBanner", "wait 1.1", "tap Mission11 OnClickBanner", "wait 1.1",
             "tap Mission11 OnClickBanner", "wait 1.1", "event Mission11/missionAnimator ThrowMoneyEndAnimation",
             "tap Mission11 Btn_GetItem M11Money1", "tap Mission11 OnClickBanner", "wait 1.1",
-            Pick("M11Money1"), "tap Mission11 OnClickNpc 0", "wait 5.1", "tap Mission11 OnClickTimeBomb",
-            Pick("M1Scissor"), "tap Mission11/m_bombPop useScissor", "event Mission11/m_bombPop setSucceed", "wait 0.1");
+            Session.Pick("M11Money1"), "tap Mission11 OnClickNpc 0", "wait 5.1", "tap Mission11 OnClickTimeBomb",
+            Session.Pick("M1Scissor"), "tap Mission11/m_bombPop useScissor", "event Mission11/m_bombPop setSucceed", "wait 0.1");
         s.AssertWon(MissionName.Mission11);
         s.AssertNoErrors();
     }
@@ -53,12 +31,12 @@ public class Missions11To15Tests
     {
         var s = new Session();
         s.Start(MissionName.Mission12).Do("tap Mission12 Btn_GetItem M12Money", "tap Mission12 OnClickNpc", "wait 1",
-            Pick("M12Money"), "tap Mission12 OnClickNpc", "wait 6.1");
+            Session.Pick("M12Money"), "tap Mission12 OnClickNpc", "wait 6.1");
         s.AssertLost(MissionName.Mission12);
 
         var pop = ((Mission12)s.Start(MissionName.Mission12).Mission).m_bombPop;
         // The prefab's bomb pop holds the scissors, a GetOrSetItem taking the tub.
-        var get = Part<GetOrSetItem>(pop, "Scissor");
+        var get = s.Part<GetOrSetItem>("Scissor", pop);
         get.m_OperationName = "";
         get.m_NeedItemName = "M12Tub";
         get.m_GetItemName = new[] { "M1Scissor" };
@@ -67,7 +45,7 @@ public class Missions11To15Tests
         s.Do("tap Mission12 Btn_GetItem M12Money", "tap Mission12 OnClickNpc", "wait 1", "tap Mission12 Btn_GetItem M12Fork",
             "tap Mission12 Btn_GetItem M12Grass", "tap Mission12 Btn_GetItem M12Tub", "event Mission12 CowGrazeEndAnimation",
             "tap Mission12 Btn_GetItem M12Tub", "tap Mission12/m_bombPop Btn_Open", "tap Mission12/m_bombPop/Scissor",
-            Pick("M1Scissor"), "tap Mission12/m_bombPop useScissor", "event Mission12/m_bombPop setSucceed", "wait 0.1");
+            Session.Pick("M1Scissor"), "tap Mission12/m_bombPop useScissor", "event Mission12/m_bombPop setSucceed", "wait 0.1");
         s.AssertWon(MissionName.Mission12);
         s.AssertNoErrors();
     }
@@ -93,9 +71,8 @@ public class Missions11To15Tests
     public void Mission14()
     {
         var s = new Session();
-        AddExplodeRelay(s.Start(MissionName.Mission14).Mission);
-        s.Do("tap Mission14 Btn_GetItem M14Melon", "tap Mission14 OnClickMonkey", "event Mission14 ThrowMelonMonkeyEndAnimation",
-            "event Mission14/m_explodeObjectAnimator bombOver", "wait 0.1");
+        s.Start(MissionName.Mission14).Do("tap Mission14 Btn_GetItem M14Melon", "tap Mission14 OnClickMonkey",
+            "event Mission14 ThrowMelonMonkeyEndAnimation").Explode();
         s.AssertLost(MissionName.Mission14);
 
         s.Start(MissionName.Mission14).Do("tap Mission14 Btn_GetItem M14Rock", "tap Mission14 OnClickPool", "wait 0.6",
@@ -110,16 +87,15 @@ public class Missions11To15Tests
     public void Mission15()
     {
         var s = new Session();
-        AddExplodeRelay(s.Start(MissionName.Mission15).Mission);
-        s.Do("tap Mission15 OnClickMine", "event Mission15/m_explodeObjectAnimator bombOver", "wait 0.1");
+        s.Start(MissionName.Mission15).Do("tap Mission15 OnClickMine").Explode();
         s.AssertLost(MissionName.Mission15);
 
         var m = (Mission15)s.Start(MissionName.Mission15).Mission;
         // The prefab holds the clock's pop with its own hands.
-        var pop = Part<ClockPop>(m, "ClockPop");
+        var pop = s.Part<ClockPop>("ClockPop");
         pop.m_mission = m;
-        pop.m_hourImage = Part<UnityEngine.UI.Image>(pop, "Hour");
-        pop.m_minuteImage = Part<UnityEngine.UI.Image>(pop, "Minute");
+        pop.m_hourImage = s.Part<UnityEngine.UI.Image>("Hour", pop);
+        pop.m_minuteImage = s.Part<UnityEngine.UI.Image>("Minute", pop);
         s.Do("tap Mission15/ClockPop Btn_Open");
         for (int i = 0; i < 3; i++) s.Do("tap Mission15/ClockPop OnClickHour");
         for (int i = 0; i < 9; i++) s.Do("tap Mission15/ClockPop OnClickMinute");

@@ -3,24 +3,6 @@ using Xunit;
 
 public class Missions16To20Tests
 {
-    // The explosion is playing; its clip's end (bombOver) gives the loss.
-    static void Explode(Session s)
-    {
-        Animator a = s.Mission.m_explodeObjectAnimator;
-        Assert.True(a.GetCurrentAnimatorStateInfo(0).IsName("ExplodeAnimation"));
-        // The prefab's explosion carries the ExplodeAnimationScript relay.
-        a.gameObject.AddComponent<ExplodeAnimationScript>().mission = s.Mission;
-        s.Do("event " + s.Mission.name + "/m_explodeObjectAnimator bombOver");
-    }
-
-    // Cancel goes back to the start, where the progress tool relocks so the loss can show nothing unlocked.
-    static void Won(Session s, MissionName name)
-    {
-        s.AssertWon(name);
-        s.Do("tap Window_CW Btn_CWCancel", "tap Window_Start DeleteSave");
-        s.Start(name);
-    }
-
     // A finger held on the machine (the start's tap releases at once); the sweep starts a frame later.
     static void Hold(Session s, TouchButton machine, float seconds)
     {
@@ -32,12 +14,11 @@ public class Missions16To20Tests
     static TouchButton ToBomb(Session s)
     {
         // The prefab's machine carries the TouchButton that forwards press and release.
-        var machine = ((Mission16)s.Mission).onMachineImage.gameObject.AddComponent<TouchButton>();
-        machine.mission = s.Mission;
-        s.Do("tap Mission16 Btn_GetItem M16GameHammer", "tap Window_Bag/m_Content/M16GameHammer Btn_ItemClick");
+        var machine = s.Relay<TouchButton>("onMachineImage");
+        s.Do("tap Mission16 Btn_GetItem M16GameHammer", Session.Pick("M16GameHammer"));
         Hold(s, machine, 0.4f);
-        s.Do("tap Window_Bag/m_Content/M9WaterGun Btn_ItemClick", "tap Mission16 OnClickBomb",
-            "event Mission16 WaterGunEndAnimation", "tap Mission16 OnClickBomb", "tap Window_Bag/m_Content/M16Bomb Btn_ItemClick");
+        s.Do(Session.Pick("M9WaterGun"), "tap Mission16 OnClickBomb",
+            "event Mission16 WaterGunEndAnimation", "tap Mission16 OnClickBomb", Session.Pick("M16Bomb"));
         return machine;
     }
 
@@ -47,10 +28,11 @@ public class Missions16To20Tests
         var s = new Session();
         s.Start(MissionName.Mission16);
         Hold(s, ToBomb(s), 0.2f);
-        s.Do("tap Window_Bag/m_Content/M1Scissor Btn_ItemClick", "tap Mission16 OnClickWire", "wait 2.1");
-        Won(s, MissionName.Mission16);
+        s.Do(Session.Pick("M1Scissor"), "tap Mission16 OnClickWire", "wait 2.1");
+        s.AssertWon(MissionName.Mission16);
+        s.Again(MissionName.Mission16);
         Hold(s, ToBomb(s), 0.4f);
-        Explode(s);
+        s.Explode();
         s.AssertLost(MissionName.Mission16);
         s.AssertNoErrors();
     }
@@ -67,9 +49,10 @@ public class Missions16To20Tests
         Draggable(m.m_compactDiskObject, "compactDisk");
         Draggable(m.m_bombObject, "bombImage");
         s.Do("drag Mission17/m_compactDiskObject 0 0", "event Mission17 UseCompactDiskEndAnimation", "wait 2",
-            "tap Mission17 Btn_GetItem M17Comb", "tap Window_Bag/m_Content/M17Comb Btn_ItemClick",
+            "tap Mission17 Btn_GetItem M17Comb", Session.Pick("M17Comb"),
             "tap Mission17 OnClickSadako", "drag Mission17/m_bombObject 0 0", "wait 4.1");
-        Won(s, MissionName.Mission17);
+        s.AssertWon(MissionName.Mission17);
+        s.Again(MissionName.Mission17);
         Draggable(((Mission17)s.Mission).m_compactDiskObject, "compactDisk");
         s.Do("drag Mission17/m_compactDiskObject 0 0", "event Mission17 UseCompactDiskEndAnimation", "wait 8.1");
         s.AssertLost(MissionName.Mission17);
@@ -89,16 +72,15 @@ public class Missions16To20Tests
         s.Start(MissionName.Mission18);
         Missiles(s, 2);
         // The prefab's throwable item.
-        var item = new GameObject("Item", typeof(RectTransform));
-        item.transform.SetParent(s.Mission.transform, false);
-        Draggable(item, "item");
+        s.Part<ItemPickUpBase>("Item").itemName = "item";
         s.Do("tap Mission18 OnClickHouseHaemalStrand", "wait 1.1", "tap Mission18 OnClickHouseHaemalStrand", "wait 0.6",
             "tap Mission18 OnClickPlaneHaemalStrand", "wait 1.1", "tap Mission18 OnClickPlaneHaemalStrand", "wait 2.1",
             "drag Mission18/Item 0 0", "wait 1.1");
-        Won(s, MissionName.Mission18);
+        s.AssertWon(MissionName.Mission18);
+        s.Again(MissionName.Mission18);
         Missiles(s, 3);
         s.Do("wait 1.6");
-        Explode(s);
+        s.Explode();
         s.AssertLost(MissionName.Mission18);
         s.AssertNoErrors();
     }
@@ -111,7 +93,8 @@ public class Missions16To20Tests
         // Two shakes give the branch; thrown in the well, it brings Xian up with his bombs behind him.
         string[] up = { "tap Mission19 TouchTree", "tap Mission19 TouchTree", "tap Mission19 OnClickWellButton", "wait 2.7" };
         s.Do(up).Do("tap Mission19 OnClickXianButton", "wait 4.3");
-        Won(s, MissionName.Mission19);
+        s.AssertWon(MissionName.Mission19);
+        s.Again(MissionName.Mission19);
         s.Do(up).Do("tap Mission19 OnClickBomb 0", "wait 1.6");
         s.AssertLost(MissionName.Mission19);
         s.AssertNoErrors();
@@ -123,18 +106,18 @@ public class Missions16To20Tests
         var s = new Session();
         s.Start(MissionName.Mission20);
         // The prefab holds the left direction button.
-        var left = new GameObject("Left", typeof(RectTransform)).AddComponent<MoveDirectionButton>();
-        left.transform.SetParent(s.Mission.transform, false);
+        var left = s.Part<MoveDirectionButton>("Left");
         left.buttonVector = MoveDirectionButton.MoveDirectionVector.left;
         left.OnPointerDown(null); // held, as in Hold
         s.Do("wait 0.5", "tap Mission20 OnClickPowerOff", "wait 1.6");
-        Won(s, MissionName.Mission20);
+        s.AssertWon(MissionName.Mission20);
+        s.Again(MissionName.Mission20);
         // The prefab holds the minesweeper and its hit marker hidden until they are used.
         var m = (Mission20)s.Mission;
         m.m_minesweepeObject.SetActive(false);
         m.m_minesweepeImage.gameObject.SetActive(false);
         s.Do("tap Mission20 OnClickMineIconButton", "tap Mission20 OnClickMinesweepe 0", "wait 0.6");
-        Explode(s);
+        s.Explode();
         s.AssertLost(MissionName.Mission20);
         s.AssertNoErrors();
     }

@@ -10,35 +10,16 @@ public class Missions1To5Tests
         return s.Do(events);
     }
 
-    // The prefab's explosion carries its clip relay; the clip's end event opens the failure.
-    static void Explode(Session s)
-    {
-        s.Mission.m_explodeObjectAnimator.gameObject.AddComponent<ExplodeAnimationScript>().mission = s.Mission;
-        Clip(s, s.Mission.m_explodeObjectAnimator, "ExplodeAnimation", $"event {s.Mission.name}/m_explodeObjectAnimator bombOver");
-    }
-
-    // Back to the start, progress cleared there (the win unlocked the next mission), same mission.
-    static Session Again(Session s, MissionName name) =>
-        s.Do("tap Window_CW Btn_CWCancel", "tap Window_Start DeleteSave").Start(name);
-
-    // A draggable scene item under the mission, as its prefab holds it.
-    static T Part<T>(Session s, string name) where T : Component
-    {
-        var go = new GameObject(name, typeof(RectTransform));
-        go.transform.SetParent(s.Mission.transform, false);
-        return go.AddComponent<T>();
-    }
-
     [Fact]
     public void Mission1()
     {
         var s = new Session().Start(MissionName.Mission1);
-        s.Do("tap Mission1 Btn_GetItem M1Scissor", "tap Window_Bag/m_Content/M1Scissor Btn_ItemClick",
+        s.Do("tap Mission1 Btn_GetItem M1Scissor", Session.Pick("M1Scissor"),
             "tap Mission1/bombPop OpenBombPop", "tap Mission1/bombPop useScissor");
         Clip(s, ((Mission1)s.Mission).bombPop.scissorAnimator, "TimeBombAnimation", "event Mission1/bombPop setSucceed");
         s.AssertWon(MissionName.Mission1);
-        Again(s, MissionName.Mission1).Do("wait 58.1");
-        Explode(s);
+        s.Again(MissionName.Mission1).Do("wait 58.1");
+        s.Explode();
         s.AssertLost(MissionName.Mission1);
         s.AssertNoErrors();
     }
@@ -49,13 +30,13 @@ public class Missions1To5Tests
         var s = new Session().Start(MissionName.Mission2);
         var m = (Mission2)s.Mission;
         // The prefab's fire is dragged to the fuse; the shower's animator carries its clip relay.
-        Part<MisssionBomb2>(s, "Fire").mission2 = m;
+        s.Part<MisssionBomb2>("Fire").mission2 = m;
         m.m_ShowerAnimator.gameObject.AddComponent<ShowerSoilBombAnimatorScript>().mission2 = m;
         s.Do("tap Mission2 Btn_GetItem M2Shower", "drag Mission2/Fire 80 -75", "tap Mission2 TouchFireBomb");
         Clip(s, m.m_ShowerAnimator, "ShowerForFireBombAnimator",
             "event Mission2/m_ShowerAnimator wateringBegin", "event Mission2/m_ShowerAnimator wateringSoilBombOver");
         s.AssertWon(MissionName.Mission2);
-        Again(s, MissionName.Mission2);
+        s.Again(MissionName.Mission2);
         s.Do("tap Mission2 Btn_GetItem M2Shower", "tap Mission2 TouchTimeBomb");
         s.AssertLost(MissionName.Mission2);
         s.AssertNoErrors();
@@ -67,15 +48,15 @@ public class Missions1To5Tests
         var s = new Session().Start(MissionName.Mission3);
         var m = (Mission3)s.Mission;
         // The prefab's bait and its soil bomb are draggable; the soil bomb carries its fuse script.
-        Part<ItemPickUpBase>(s, "Bait").itemName = "Bait";
+        s.Part<ItemPickUpBase>("Bait").itemName = "Bait";
         m.soilBomb.AddComponent<ItemPickUpBase>().itemName = "SoilBomb";
         var fuse = m.soilBomb.AddComponent<SoilBombScript>();
         (fuse.soilFireObject, fuse.fireTransform, fuse.soilLineImage) = (m.m_soilBomb.soilFireObject, m.m_soilBomb.fireTransform, m.m_soilBomb.soilLineImage);
         s.Do("drag Mission3/Bait 0 0", "wait 0.6", "drag Mission3/soilBomb 0 0", "wait 2");
         s.AssertWon(MissionName.Mission3);
-        Again(s, MissionName.Mission3);
+        s.Again(MissionName.Mission3);
         s.Do("tap Mission3 TouchTorpedo");
-        Explode(s);
+        s.Explode();
         s.AssertLost(MissionName.Mission3);
         s.AssertNoErrors();
     }
@@ -87,14 +68,14 @@ public class Missions1To5Tests
         s.Do("tap Mission4 BtnGetItem M4Salver", "tap Mission4 TouchMineButton", "tap Mission4 BtnGetItem M1Scissor",
             "tap Mission4 TouchCordButton", "wait 2", "tap Mission4 BtnGetItem M4Key", "tap Mission4 TouchLockButton",
             "wait 1", "tap Mission4 TouchcupBoardButton", "tap Mission4 TouchBombButton",
-            "tap Window_Bag/m_Content/M1Scissor Btn_ItemClick", "tap Mission4/bombPop useScissor");
+            Session.Pick("M1Scissor"), "tap Mission4/bombPop useScissor");
         Clip(s, ((Mission4)s.Mission).bombPop.scissorAnimator, "TimeBombAnimation", "event Mission4/bombPop setSucceed");
         s.AssertWon(MissionName.Mission4);
-        Again(s, MissionName.Mission4);
+        s.Again(MissionName.Mission4);
         // The prefab holds the salver hidden until it is placed on the mine.
         ((Mission4)s.Mission).salverImage.gameObject.SetActive(false);
         s.Do("tap Mission4 TouchMineButton");
-        Explode(s);
+        s.Explode();
         s.AssertLost(MissionName.Mission4);
         s.AssertNoErrors();
     }
@@ -103,10 +84,12 @@ public class Missions1To5Tests
     public void Mission5()
     {
         var s = new Session().Start(MissionName.Mission5);
+        // The prefab holds the board hidden until it is placed on the mine.
+        ((Mission5)s.Mission).advertisinImage.gameObject.SetActive(false);
         s.Do("tap Mission5 BtnGetItem M5AdvertisingNike", "tap Mission5 TouchMineButton",
             "tap Mission5 BtnGetItem M5Pistol", "tap Mission5 TouchRefereeButton", "wait 2");
         s.AssertWon(MissionName.Mission5);
-        Again(s, MissionName.Mission5);
+        s.Again(MissionName.Mission5);
         s.Do("tap Mission5 BtnGetItem M5Pistol", "tap Mission5 TouchSportsmanButton", "wait 1");
         s.AssertLost(MissionName.Mission5);
         s.AssertNoErrors();

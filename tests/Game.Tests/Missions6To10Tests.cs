@@ -4,17 +4,6 @@ using Xunit;
 /// <summary>Missions 6 to 10, each won and then lost from the start (JOBS.md M6–M10).</summary>
 public class Missions6To10Tests
 {
-    // Back from the congratulation to the start screen, progress cleared there, the mission started again.
-    static void Again(Session s, MissionName m) => s.Do("tap Window_CW Btn_CWCancel", "tap Window_Start DeleteSave").Start(m);
-
-    // Gives the mission's child object the relay script its clip calls, wired to the mission.
-    static void Relay<T>(Session s, string child) where T : Component
-    {
-        T relay = s.Mission.transform.Find(child).gameObject.AddComponent<T>();
-        foreach (var f in typeof(T).GetFields())
-            if (f.FieldType.IsInstanceOfType(s.Mission)) f.SetValue(relay, s.Mission);
-    }
-
     [Fact]
     public void Mission6()
     {
@@ -25,12 +14,12 @@ public class Missions6To10Tests
         pop.name = "M6Remote";
         pop.missionBase = s.Mission;
         s.Do("tap Mission6 TouchChildButton", "tap Mission6 TouchDrawerButon", "tap Mission6 Btn_GetItem M6Sugar",
-            "tap Mission6 TouchChildButton", "tap Window_Bag/m_Content/M6Remote Btn_ItemClick",
+            "tap Mission6 TouchChildButton", Session.Pick("M6Remote"),
             "tap Mission6/M6Remote TouchBatteryCoverButton");
         Assert.False(s.Mission.m_TouchMask.activeSelf); // no aunt: the player can still tap
         s.Do("tap Mission6/M6Remote TouchBatteryButton", "wait 1.1");
         s.AssertWon(MissionName.Mission6);
-        Again(s, MissionName.Mission6);
+        s.Again(MissionName.Mission6);
         s.Do("tap Mission6 TouchChildButton", "wait 10.2");
         s.AssertLost(MissionName.Mission6);
         s.AssertNoErrors();
@@ -42,16 +31,16 @@ public class Missions6To10Tests
         var s = new Session();
         s.Start(MissionName.Mission7);
         // The prefab's soil bomb is a draggable item; the NPC's clips call through its relay.
-        s.Mission.transform.Find("soilBomb").gameObject.AddComponent<ItemPickUpBase>();
-        Relay<NpcObjectScipt>(s, "npcAnimator");
+        s.Relay<ItemPickUpBase>("soilBomb");
+        s.Relay<NpcObjectScipt>("npcAnimator");
         Vector3 b = ((Mission7)s.Mission).braceletImage.transform.position;
         s.Do("tap Mission7 Btn_GetItem M7Shampoo", "tap Mission7 touchButton", $"drag Mission7/soilBomb {b.x} {b.y}",
             "event Mission7/npcAnimator feelOver", "event Mission7/npcAnimator npcBombAnimationOver",
             "event Mission7/npcAnimator feelOver", "wait 2.1");
         s.AssertWon(MissionName.Mission7);
-        Again(s, MissionName.Mission7);
+        s.Again(MissionName.Mission7);
         // The explosion's clip calls through its relay.
-        Relay<ExplodeAnimationScript>(s, "m_explodeObjectAnimator");
+        s.Relay<ExplodeAnimationScript>("m_explodeObjectAnimator");
         s.Do("tap Mission7 TouchantitankGrenade", "event Mission7/m_explodeObjectAnimator bombStart",
             "event Mission7/m_explodeObjectAnimator bombOver");
         s.AssertLost(MissionName.Mission7);
@@ -65,20 +54,20 @@ public class Missions6To10Tests
         s.Start(MissionName.Mission8);
         Relays8(s);
         s.Do("tap Mission8 TouchTestTubeButton", "tap Mission8 Btn_GetItem M8Sprite",
-            "tap Window_Bag/m_Content/M8TestTubeRed Btn_ItemClick", "tap Mission8 TouchUtensilButton",
+            Session.Pick("M8TestTubeRed"), "tap Mission8 TouchUtensilButton",
             "event Mission8/utensilAnimator UtensilAnimationEnd",
-            "tap Window_Bag/m_Content/M8Sprite Btn_ItemClick", "tap Mission8 TouchUtensilButton",
+            Session.Pick("M8Sprite"), "tap Mission8 TouchUtensilButton",
             "event Mission8/m_smogAnimator smogAnimationEnd",
-            "tap Window_Bag/m_Content/M8TestTubeBlue Btn_ItemClick", "tap Mission8 TouchUtensilButton",
+            Session.Pick("M8TestTubeBlue"), "tap Mission8 TouchUtensilButton",
             "event Mission8/m_smogAnimator smogAnimationEnd",
             "tap Mission8 Btn_GetItem M8TestPaper", "tap Mission8 TouchAlcoholBurner",
             "tap Mission8 TouchBox", "tap Mission8 TouchBox", "event Mission8/m_boxBombAnimation burnoutBombLeadEnd");
         s.AssertWon(MissionName.Mission8);
-        Again(s, MissionName.Mission8);
+        s.Again(MissionName.Mission8);
         Relays8(s);
-        s.Do("tap Mission8 TouchTestTubeButton", "tap Window_Bag/m_Content/M8TestTubeGreen Btn_ItemClick",
+        s.Do("tap Mission8 TouchTestTubeButton", Session.Pick("M8TestTubeGreen"),
             "tap Mission8 TouchUtensilButton", "event Mission8/utensilAnimator UtensilAnimationEnd",
-            "tap Window_Bag/m_Content/M8TestTubeRed Btn_ItemClick", "tap Mission8 TouchUtensilButton",
+            Session.Pick("M8TestTubeRed"), "tap Mission8 TouchUtensilButton",
             "event Mission8/m_explodeAnimator utensilBombEnd");
         s.AssertLost(MissionName.Mission8);
         s.AssertNoErrors();
@@ -87,8 +76,8 @@ public class Missions6To10Tests
     // The prefab's tube, smoke, fuse and explosion clips call through their relays.
     static void Relays8(Session s)
     {
-        Relay<UtensilStateScript>(s, "utensilAnimator");
-        foreach (string a in new[] { "m_smogAnimator", "m_boxBombAnimation", "m_explodeAnimator" }) Relay<M8effectsScript>(s, a);
+        s.Relay<UtensilStateScript>("utensilAnimator");
+        foreach (string a in new[] { "m_smogAnimator", "m_boxBombAnimation", "m_explodeAnimator" }) s.Relay<M8effectsScript>(a);
     }
 
     [Fact]
@@ -97,15 +86,15 @@ public class Missions6To10Tests
         var s = new Session();
         s.Start(MissionName.Mission9);
         // The NPC's clips call through its relay.
-        Relay<mission9AnimatorScript>(s, "npcAnimator");
+        s.Relay<mission9AnimatorScript>("npcAnimator");
         s.Do("tap Mission9 Btn_GetItem M9WaterGun", "tap Mission9 OnClickBomb",
             "event Mission9/npcAnimator UserWaterGunForBombStartAnimation",
             "event Mission9/npcAnimator UserWaterGunForBombOverAnimation");
         s.AssertWon(MissionName.Mission9);
-        Again(s, MissionName.Mission9);
+        s.Again(MissionName.Mission9);
         // The NPC's and the explosion's clips call through their relays.
-        Relay<mission9AnimatorScript>(s, "npcAnimator");
-        Relay<mission9AnimatorScript>(s, "explodeAnimator");
+        s.Relay<mission9AnimatorScript>("npcAnimator");
+        s.Relay<mission9AnimatorScript>("explodeAnimator");
         s.Do("tap Mission9 Btn_GetItem M9OpticalDisk1", "tap Mission9 OnClickDVD",
             "event Mission9/npcAnimator playerWatchTVOverAnimation", "event Mission9/explodeAnimator explodeOverAnimation");
         s.AssertLost(MissionName.Mission9);
@@ -117,13 +106,13 @@ public class Missions6To10Tests
     {
         var s = new Session();
         s.Start(MissionName.Mission10);
-        s.Do("tap Mission10 Btn_GetItem M9Hammer", "tap Window_Bag/m_Content/M9Hammer Btn_ItemClick",
+        s.Do("tap Mission10 Btn_GetItem M9Hammer", Session.Pick("M9Hammer"),
             "tap Mission10 OnClickRight", "tap Mission10 OnClickRight", "tap Mission10 OnClickRight", "wait 1",
             "tap Mission10 OnClickConfirm", "wait 4.1", "tap Mission10 OnClickMachine", "wait 4.1");
         s.AssertWon(MissionName.Mission10);
-        Again(s, MissionName.Mission10);
+        s.Again(MissionName.Mission10);
         // The explosion's clip calls through its relay.
-        Relay<ExplodeAnimationScript>(s, "m_explodeAnimator");
+        s.Relay<ExplodeAnimationScript>("m_explodeAnimator");
         s.Do("tap Mission10 OnClickRight", "tap Mission10 OnClickRight", "wait 1", "tap Mission10 OnClickConfirm",
             "wait 7.6", "event Mission10/m_explodeAnimator bombOver");
         s.AssertLost(MissionName.Mission10);

@@ -39,7 +39,43 @@ public class Session
         return Do("wait 2");
     }
 
+    /// <summary>Back from the congratulation to the start screen, progress cleared there, the mission started again.</summary>
+    public Session Again(MissionName name) => Do("tap Window_CW Btn_CWCancel", "tap Window_Start DeleteSave").Start(name);
+
+    /// <summary>The tap on a bag slot that selects its item.</summary>
+    public static string Pick(string item) => "tap Window_Bag/m_Content/" + item + " Btn_ItemClick";
+
     public MissionBase Mission => MissionManager.Instance.m_MissionNow;
+
+    /// <summary>A part the mission's prefab holds and no script references: a new child (of the mission, or of parent) carrying T.</summary>
+    public T Part<T>(string name, Component parent = null) where T : Component
+    {
+        var go = new GameObject(name, typeof(RectTransform));
+        go.transform.SetParent((parent ?? Mission).transform, false);
+        return go.AddComponent<T>();
+    }
+
+    /// <summary>The relay script that a clip on the mission's child calls, wired to the mission as the prefab holds it.</summary>
+    public T Relay<T>(string child) where T : Component
+    {
+        T relay = Mission.transform.Find(child).gameObject.AddComponent<T>();
+        foreach (var f in typeof(T).GetFields())
+        {
+            if (f.FieldType.IsInstanceOfType(Mission))
+            {
+                f.SetValue(relay, Mission);
+            }
+        }
+        return relay;
+    }
+
+    /// <summary>The explosion is playing; the end of its clip (bombOver, on its relay) gives the loss.</summary>
+    public Session Explode()
+    {
+        Assert.True(Mission.m_explodeObjectAnimator.GetCurrentAnimatorStateInfo(0).IsName("ExplodeAnimation"));
+        Relay<ExplodeAnimationScript>("m_explodeObjectAnimator");
+        return Do("event " + Mission.name + "/m_explodeObjectAnimator bombOver");
+    }
 
     public T Window<T>(WindowName name) where T : WindowBase => WindowManager.Instance.GetWindow<T>(name);
 
