@@ -162,7 +162,8 @@ namespace UnityEngine
             {
                 var p = go.m_transform.m_parent;
                 DestroyTree(go, go.activeInHierarchy);
-                if (p != null) p.m_children.Remove(go.m_transform); else s_roots.Remove(go);
+                // By reference: a destroyed object Equals every other destroyed one (fake null).
+                if (p != null) p.m_children.RemoveAll(t => ReferenceEquals(t, go.m_transform)); else s_roots.RemoveAll(g => ReferenceEquals(g, go));
             }
             else if (o is Transform)
                 Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
