@@ -87,13 +87,9 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) => Set(key, 'i', value.ToString(System.Globalization.CultureInfo.InvariantCulture));
-        public static void SetFloat(string key, float value) => Set(key, 'f', value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
         public static void SetString(string key, string value) => Set(key, 's', value ?? "");
         public static int GetInt(string key, int defaultValue = 0) => TryGet(key, 'i', out var v) ? int.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => TryGet(key, 'f', out var v) ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : defaultValue;
         public static string GetString(string key, string defaultValue = "") => TryGet(key, 's', out var v) ? v : defaultValue;
-        public static bool HasKey(string key) => Prefs.ContainsKey(key);
-        public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
         public static void DeleteAll() { Prefs.Clear(); Save(); }
         public static void Save()
         {

@@ -64,8 +64,6 @@ namespace UnityEngine
         readonly Dictionary<string, Texture> m_textures = new Dictionary<string, Texture>();
         internal Material() { }
         public void SetTexture(string name, Texture value) => m_textures[name] = value;
-        public Texture GetTexture(string name) => m_textures.TryGetValue(name, out var t) ? t : null;
-        public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
     }
 
     public class TextAsset : Object

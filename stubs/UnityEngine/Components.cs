@@ -33,7 +33,6 @@ namespace UnityEngine
         float m_time, m_oneShotLeft;
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public float volume { get; set; } = 1f;
         public bool isPlaying => isActiveAndEnabled && !m_paused && (m_playing || m_oneShotLeft > 0);
 
         internal override void ResetCopy() { m_playing = m_paused = false; m_time = m_oneShotLeft = 0; }
@@ -51,7 +50,6 @@ namespace UnityEngine
             EngineLoop.PlayedClips.Add(c.name);
         }
         public void Pause() => m_paused = true;
-        public void UnPause() => m_paused = false;
         public void Stop() { m_playing = m_paused = false; m_time = 0; m_oneShotLeft = 0; }
 
         internal void Advance(float unscaled)

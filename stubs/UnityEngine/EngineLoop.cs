@@ -39,8 +39,6 @@ namespace UnityEngine
 
         /// The pointer (screen = world space here) behind Input.mousePosition.
         public static void SetPointer(Vector2 screenPosition) => Input.s_mousePosition = screenPosition;
-        /// The root GameObjects of the scene, in order.
-        public static GameObject[] RootObjects() => s_roots.ToArray();
 
         /// Runs frames of 0.02 s until the given seconds (unscaled) have passed.
         public static void Run(float seconds)

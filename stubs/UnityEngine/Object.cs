@@ -16,7 +16,6 @@ namespace UnityEngine
         string m_name = "";
 
         public virtual string name { get => m_name; set => m_name = value ?? ""; }
-        public int GetInstanceID() => m_id;
         public override string ToString() => name + " (" + GetType().FullName + ")";
         public override int GetHashCode() => m_id;
         public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
@@ -32,7 +31,6 @@ namespace UnityEngine
 
         /// Deferred to the end of the current frame (or t seconds of scaled time later), as in Unity.
         public static void Destroy(Object obj, float t = 0f) => EngineLoop.QueueDestroy(obj, t);
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets = false) => EngineLoop.DestroyNow(obj);
         public static void DontDestroyOnLoad(Object target) { }
 
         public static T Instantiate<T>(T original) where T : Object => (T)Cloner.Clone(original, null, true, null, null);

@@ -53,15 +53,12 @@ namespace UnityEngine
         public Transform GetChild(int index) => m_children[index];
         IList Siblings() => m_parent != null ? (IList)m_parent.m_children : EngineLoop.s_roots;
         object Me() => m_parent != null ? this : (object)m_gameObject;
-        public int GetSiblingIndex() => Siblings().IndexOf(Me());
-        public void SetSiblingIndex(int index)
+        public void SetAsLastSibling()
         {
             var s = Siblings(); var me = Me();
             s.Remove(me);
-            s.Insert(Mathf.Clamp(index, 0, s.Count), me);
+            s.Add(me);
         }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
         /// A child by name, or a "a/b" path of children; inactive children are found too.
         public Transform Find(string n)
