@@ -36,12 +36,7 @@ public class MissionFrameworkTests
     /// <summary>A scene part as the prefab holds it: a piece carrying T (an operation named after the piece).</summary>
     static T Part<T>(MissionBase mission, string name, float x = 0, float y = 0) where T : Component
     {
-        T part = Piece(mission, name, x, y).AddComponent<T>();
-        // A prefab stores the arrays it leaves unset as empty ones.
-        foreach (var f in typeof(T).GetFields().Where(f => f.FieldType.IsArray && f.GetValue(part) == null))
-        {
-            f.SetValue(part, Array.CreateInstance(f.FieldType.GetElementType(), 0));
-        }
+        T part = Session.AsPrefabHolds(Piece(mission, name, x, y).AddComponent<T>());
         if (part is OperationBase op)
         {
             op.m_OperationName = name;

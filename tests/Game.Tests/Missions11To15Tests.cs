@@ -40,8 +40,6 @@ public class Missions11To15Tests
         get.m_OperationName = "";
         get.m_NeedItemName = "M12Tub";
         get.m_GetItemName = new[] { "M1Scissor" };
-        get.m_HideImages = get.m_ShowImages = get.m_VisiableImages = get.m_InVisiableImages =
-            get.m_RayCastTrueImages = get.m_RayCastFalseImages = new UnityEngine.UI.Image[0];
         s.Do("tap Mission12 Btn_GetItem M12Money", "tap Mission12 OnClickNpc", "wait 1", "tap Mission12 Btn_GetItem M12Fork",
             "tap Mission12 Btn_GetItem M12Grass", "tap Mission12 Btn_GetItem M12Tub", "event Mission12 CowGrazeEndAnimation",
             "tap Mission12 Btn_GetItem M12Tub", "tap Mission12/m_bombPop Btn_Open", "tap Mission12/m_bombPop/Scissor",

@@ -52,7 +52,20 @@ public class Session
     {
         var go = new GameObject(name, typeof(RectTransform));
         go.transform.SetParent((parent ?? Mission).transform, false);
-        return go.AddComponent<T>();
+        return AsPrefabHolds(go.AddComponent<T>());
+    }
+
+    /// <summary>A part added by a test, with the arrays it leaves unset stored empty, as a prefab stores them.</summary>
+    public static T AsPrefabHolds<T>(T part) where T : Component
+    {
+        foreach (var f in typeof(T).GetFields())
+        {
+            if (f.FieldType.IsArray && f.GetValue(part) == null)
+            {
+                f.SetValue(part, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
+            }
+        }
+        return part;
     }
 
     /// <summary>The relay script that a clip on the mission's child calls, wired to the mission as the prefab holds it.</summary>
