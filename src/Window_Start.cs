@@ -64,9 +64,9 @@ public class Window_Start : WindowBase
     }
 
     public void updateAdState() {
-        // These ad and donate controls are switched off when IsBuyAd is false; when it is true
-        // they keep their scene state.
-        if (!GameDataManager.IsBuyAd)
+        // These ad and donate controls are switched off once the ad removal is bought (IsBuyAd);
+        // until then they keep their scene state.
+        if (GameDataManager.IsBuyAd)
         {
             m_removeAdButton.interactable = false;
             m_adImage.gameObject.SetActive(false);

@@ -92,14 +92,19 @@ public class MenuTests
     }
 
     [Fact]
-    public void Store_ShowsRemoveAdWhileUnpaid_RemoveAdOpens()
+    public void Store_ShowsRemoveAdWhileUnpaid_RemoveAdOpens_ControlsOffOnceBought()
     {
-        var s = new Session().Do("tap Window_Start Btn_Store");
+        var s = new Session();
+        Assert.True(StartWindow(s).m_removeAdButton.interactable && StartWindow(s).m_donateButton.gameObject.activeSelf);
+        s.Do("tap Window_Start Btn_Store");
         Assert.True(s.IsOpen(WindowName.Window_Store));
         Assert.True(s.Window<Window_Store>(WindowName.Window_Store).m_ProductRemoveAd.activeSelf);
         s.Do("tap Window_Start Btn_RemoveAd");
         Assert.True(s.IsOpen(WindowName.Window_AdRemove));
         s.AssertNoErrors();
+        GameDataManager.IsBuyAd = true;
+        s = new Session(freshInstall: false);
+        Assert.False(StartWindow(s).m_removeAdButton.interactable || StartWindow(s).m_donateButton.gameObject.activeSelf);
     }
 
     [Fact]
