@@ -50,11 +50,26 @@ namespace Play
                 case "drag":
                     Drag(Find(words[1]), new Vector2(Number(words[2]), Number(words[3])));
                     break;
+                case "press":
+                    Press(Find(words[1]));
+                    break;
+                case "release":
+                    Release(Find(words[1]));
+                    break;
                 case "event":
                     Find(words[1]).SendMessage(words[2]);
                     break;
                 case "wait":
                     EngineLoop.Run(Number(words[1]));
+                    return "";
+                case "part":
+                    Prefabs.AddPart(words.Length > 3 ? NewChild(Prefab(words[1]), words[3]) : Prefab(words[1]), Script(words[2]));
+                    return "";
+                case "set":
+                    Set(Prefab(words[1]).GetComponent(Script(words[2])), words[3], string.Join(" ", words.Skip(4)));
+                    return "";
+                case "hide":
+                    Prefab(words[1]).SetActive(false);
                     return "";
                 case "show":
                     return Show(words.Length > 1 ? Find(words[1]) : null);
@@ -84,6 +99,94 @@ namespace Play
                 throw new ArgumentException("no active object " + path);
             }
             return go;
+        }
+
+        /// <summary>
+        /// An object of a prefab: the prefabs bundle's asset named by the first name, then /child
+        /// names, hidden ones too.
+        /// </summary>
+        static GameObject Prefab(string path)
+        {
+            string[] names = path.Split(new[] { '/' }, 2);
+            GameObject go = AssetBundle.LoadFromFile(Application.streamingAssetsPath + "/prefabs").LoadAsset<GameObject>(names[0]);
+            Transform t = names.Length > 1 ? go.transform.Find(names[1]) : go.transform;
+            if (t == null)
+            {
+                throw new ArgumentException("no object " + path + " in the prefab");
+            }
+            return t.gameObject;
+        }
+
+        static GameObject NewChild(GameObject parent, string name)
+        {
+            var go = new GameObject(name, typeof(RectTransform));
+            go.transform.SetParent(parent.transform, false);
+            return go;
+        }
+
+        /// <summary>
+        /// A component type by name: the game's scripts, then the engine's.
+        /// </summary>
+        static Type Script(string name)
+        {
+            return new[] { typeof(GameManager).Assembly, typeof(Image).Assembly }.SelectMany(a => a.GetTypes())
+                .FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t))
+                ?? throw new ArgumentException("no script " + name);
+        }
+
+        /// <summary>
+        /// A field of a script in a prefab; a dotted field names a field inside it ("m_Infos.0.m_Time").
+        /// </summary>
+        static void Set(object target, string field, string value)
+        {
+            if (target == null)
+            {
+                throw new ArgumentException("no such script there");
+            }
+            string[] names = field.Split('.');
+            for (int i = 0; i < names.Length - 1; i++)
+            {
+                target = target is Array a ? a.GetValue(int.Parse(names[i])) : Field(target, names[i]).GetValue(target);
+            }
+            FieldInfo f = Field(target, names[names.Length - 1]);
+            f.SetValue(target, Value(f.FieldType, value));
+        }
+
+        static FieldInfo Field(object target, string name)
+        {
+            return target.GetType().GetField(name) ?? throw new ArgumentException(target.GetType().Name + " has no field " + name);
+        }
+
+        /// <summary>
+        /// A number, a text, an enum name, a comma list (an array or a vector), or a path in the
+        /// prefab for an object or its component.
+        /// </summary>
+        static object Value(Type type, string value)
+        {
+            if (type.IsArray)
+            {
+                string[] items = value.Split(',');
+                Array array = Array.CreateInstance(type.GetElementType(), items.Length);
+                for (int i = 0; i < items.Length; i++)
+                {
+                    array.SetValue(Value(type.GetElementType(), items[i]), i);
+                }
+                return array;
+            }
+            if (type == typeof(Vector2) || type == typeof(Vector3))
+            {
+                float[] n = value.Split(',').Select(Number).Concat(new[] { 0f }).ToArray();
+                return type == typeof(Vector2) ? (object)new Vector2(n[0], n[1]) : new Vector3(n[0], n[1], n[2]);
+            }
+            if (type == typeof(GameObject))
+            {
+                return Prefab(value);
+            }
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                return Prefab(value).GetComponent(type) ?? throw new ArgumentException("no " + type.Name + " on " + value);
+            }
+            return Convert(value, type);
         }
 
         /// <summary>
@@ -132,11 +235,23 @@ namespace Play
             return new PointerEventData(null) { position = position };
         }
 
-        static void Tap(GameObject go)
+        static void Press(GameObject go)
         {
             PointerEventData data = Pointer(go.transform.position);
             foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+        }
+
+        static void Release(GameObject go)
+        {
+            PointerEventData data = Pointer(go.transform.position);
             foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+        }
+
+        static void Tap(GameObject go)
+        {
+            Press(go);
+            Release(go);
+            PointerEventData data = Pointer(go.transform.position);
             foreach (IPointerClickHandler h in go.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
         }
 
@@ -157,7 +272,8 @@ namespace Play
             var roots = go != null ? new List<Transform> { go.transform } : Children(Find("UIRoot").transform);
             foreach (Transform root in roots)
             {
-                sb.AppendLine(root.name);
+                Text text = root.GetComponent<Text>();
+                sb.AppendLine(root.name + (text != null && text.text.Length > 0 ? ": " + text.text : ""));
                 Texts(root, "  ", go != null, sb);
             }
             return sb.ToString().TrimEnd();

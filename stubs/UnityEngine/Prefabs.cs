@@ -8,6 +8,8 @@
 //   [Serializable] plain class -> a new filled instance; array -> 20 elements ("<field><i>"), empty
 //   for abstract element types and for numbers/strings/enums; List<T> -> empty; the rest keeps its
 //   declared value.
+// Prefabs.AddPart (the stand-in's own API, for the start) adds what a real prefab holds besides:
+// a component on one of its objects, its fields filled by the same rule (not as the root script).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -16,7 +18,7 @@ using UnityEngine.UI;
 
 namespace UnityEngine
 {
-    static class Prefabs
+    public static class Prefabs
     {
         const int ArrayLength = 20;
         static readonly Assembly s_engine = typeof(Object).Assembly;
@@ -50,6 +52,16 @@ namespace UnityEngine
                 FillObject(s, root, true, new HashSet<Type>());
             }
             return root;
+        }
+
+        /// A part of a prefab: the component added to one of its objects, its fields filled as above;
+        /// an Image shows a blank placeholder sprite, as a prefab's image shows its art.
+        public static Component AddPart(GameObject go, Type type)
+        {
+            var c = go.AddComponent(type);
+            FillObject(c, go, false, new HashSet<Type>());
+            if (c is Image image) image.sprite = Sprite.Blank(go.name);
+            return c;
         }
 
         static void FillObject(object o, GameObject owner, bool isRoot, HashSet<Type> plainStack)

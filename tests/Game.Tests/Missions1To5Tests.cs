@@ -10,10 +10,13 @@ public class Missions1To5Tests
         return s.Do(events);
     }
 
+    // The explosion's clip calls through its relay.
+    static Session Relay(MissionName name) => new Session().Do("part " + name + "/m_explodeObjectAnimator ExplodeAnimationScript");
+
     [Fact]
     public void Mission1()
     {
-        var s = new Session().Start(MissionName.Mission1);
+        var s = Relay(MissionName.Mission1).Start(MissionName.Mission1);
         s.Do("tap Mission1 Btn_GetItem M1Scissor", Session.Pick("M1Scissor"),
             "tap Mission1/bombPop OpenBombPop", "tap Mission1/bombPop useScissor");
         Clip(s, ((Mission1)s.Mission).bombPop.scissorAnimator, "TimeBombAnimation", "event Mission1/bombPop setSucceed");
@@ -27,13 +30,11 @@ public class Missions1To5Tests
     [Fact]
     public void Mission2()
     {
-        var s = new Session().Start(MissionName.Mission2);
-        var m = (Mission2)s.Mission;
         // The prefab's fire is dragged to the fuse; the shower's animator carries its clip relay.
-        s.Part<MisssionBomb2>("Fire").mission2 = m;
-        m.m_ShowerAnimator.gameObject.AddComponent<ShowerSoilBombAnimatorScript>().mission2 = m;
+        var s = new Session().Do("part Mission2 MisssionBomb2 Fire", "part Mission2/m_ShowerAnimator ShowerSoilBombAnimatorScript")
+            .Start(MissionName.Mission2);
         s.Do("tap Mission2 Btn_GetItem M2Shower", "drag Mission2/Fire 80 -75", "tap Mission2 TouchFireBomb");
-        Clip(s, m.m_ShowerAnimator, "ShowerForFireBombAnimator",
+        Clip(s, ((Mission2)s.Mission).m_ShowerAnimator, "ShowerForFireBombAnimator",
             "event Mission2/m_ShowerAnimator wateringBegin", "event Mission2/m_ShowerAnimator wateringSoilBombOver");
         s.AssertWon(MissionName.Mission2);
         s.Again(MissionName.Mission2);
@@ -45,14 +46,12 @@ public class Missions1To5Tests
     [Fact]
     public void Mission3()
     {
-        var s = new Session().Start(MissionName.Mission3);
-        var m = (Mission3)s.Mission;
+        var s = Relay(MissionName.Mission3);
         // The prefab's bait and its soil bomb are draggable; the soil bomb carries its fuse script.
-        s.Part<ItemPickUpBase>("Bait").itemName = "Bait";
-        m.soilBomb.AddComponent<ItemPickUpBase>().itemName = "SoilBomb";
-        var fuse = m.soilBomb.AddComponent<SoilBombScript>();
-        (fuse.soilFireObject, fuse.fireTransform, fuse.soilLineImage) = (m.m_soilBomb.soilFireObject, m.m_soilBomb.fireTransform, m.m_soilBomb.soilLineImage);
-        s.Do("drag Mission3/Bait 0 0", "wait 0.6", "drag Mission3/soilBomb 0 0", "wait 2");
+        s.Do("part Mission3 ItemPickUpBase Bait", "set Mission3/Bait ItemPickUpBase itemName Bait",
+            "part Mission3/soilBomb ItemPickUpBase", "set Mission3/soilBomb ItemPickUpBase itemName SoilBomb",
+            "part Mission3/soilBomb SoilBombScript");
+        s.Start(MissionName.Mission3).Do("drag Mission3/Bait 0 0", "wait 0.6", "drag Mission3/soilBomb 0 0", "wait 2");
         s.AssertWon(MissionName.Mission3);
         s.Again(MissionName.Mission3);
         s.Do("tap Mission3 TouchTorpedo");
@@ -64,7 +63,9 @@ public class Missions1To5Tests
     [Fact]
     public void Mission4()
     {
-        var s = new Session().Start(MissionName.Mission4);
+        var s = Relay(MissionName.Mission4);
+        // The prefab holds the salver hidden until it is placed on the mine, and the key item until the key falls.
+        s.Do("hide Mission4/salverImage", "hide Mission4/keyItem").Start(MissionName.Mission4);
         s.Do("tap Mission4 BtnGetItem M4Salver", "tap Mission4 TouchMineButton", "tap Mission4 BtnGetItem M1Scissor",
             "tap Mission4 TouchCordButton", "wait 2", "tap Mission4 BtnGetItem M4Key", "tap Mission4 TouchLockButton",
             "wait 1", "tap Mission4 TouchcupBoardButton", "tap Mission4 TouchBombButton",
@@ -72,8 +73,6 @@ public class Missions1To5Tests
         Clip(s, ((Mission4)s.Mission).bombPop.scissorAnimator, "TimeBombAnimation", "event Mission4/bombPop setSucceed");
         s.AssertWon(MissionName.Mission4);
         s.Again(MissionName.Mission4);
-        // The prefab holds the salver hidden until it is placed on the mine.
-        ((Mission4)s.Mission).salverImage.gameObject.SetActive(false);
         s.Do("tap Mission4 TouchMineButton");
         s.Explode();
         s.AssertLost(MissionName.Mission4);
@@ -83,9 +82,8 @@ public class Missions1To5Tests
     [Fact]
     public void Mission5()
     {
-        var s = new Session().Start(MissionName.Mission5);
         // The prefab holds the board hidden until it is placed on the mine.
-        ((Mission5)s.Mission).advertisinImage.gameObject.SetActive(false);
+        var s = new Session().Do("hide Mission5/advertisinImage").Start(MissionName.Mission5);
         s.Do("tap Mission5 BtnGetItem M5AdvertisingNike", "tap Mission5 TouchMineButton",
             "tap Mission5 BtnGetItem M5Pistol", "tap Mission5 TouchRefereeButton", "wait 2");
         s.AssertWon(MissionName.Mission5);

@@ -82,11 +82,10 @@ public class Session
         return relay;
     }
 
-    /// <summary>The explosion is playing; the end of its clip (bombOver, on its relay) gives the loss.</summary>
+    /// <summary>The explosion is playing; the end of its clip (bombOver, on the relay its prefab holds) gives the loss.</summary>
     public Session Explode()
     {
         Assert.True(Mission.m_explodeObjectAnimator.GetCurrentAnimatorStateInfo(0).IsName("ExplodeAnimation"));
-        Relay<ExplodeAnimationScript>("m_explodeObjectAnimator");
         return Do("event " + Mission.name + "/m_explodeObjectAnimator bombOver");
     }
 
