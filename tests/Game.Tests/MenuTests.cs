@@ -242,11 +242,9 @@ public class MenuTests
     [Fact]
     public void Chat_TapOpensTheParagraphAndSavesIt()
     {
-        var s = new Session().Start(MissionName.Mission1);
         // The scene holds the chat trigger on one of its objects.
-        var chat = new GameObject("Chat", typeof(RectTransform)).AddComponent<ComponentChargeChat>();
-        chat.transform.SetParent(s.Mission.transform, false);
-        chat.m_ParagraphId = "Chat2";
+        var s = new Session().Do("part Mission1 ComponentChargeChat Chat", "set Mission1/Chat ComponentChargeChat m_ParagraphId Chat2")
+            .Start(MissionName.Mission1);
         s.Do("tap Mission1/Chat");
         Assert.True(s.IsOpen(WindowName.Window_Chat));
         Assert.Equal("Good job so far. Keep your hands steady and look around for anything useful.",
@@ -258,12 +256,8 @@ public class MenuTests
     [Fact]
     public void BackWindow_RunActionOpensItAfterTwoSeconds()
     {
-        var s = new Session().Start(MissionName.Mission1);
         // The scene holds the scissor action image with its sliding bar.
-        var action = new GameObject("ScisorAction", typeof(RectTransform)).AddComponent<ScisorActionImageScript>();
-        action.transform.SetParent(s.Mission.transform, false);
-        action.m_InserctTrans = new GameObject("m_InserctTrans", typeof(RectTransform)).GetComponent<RectTransform>();
-        action.m_InserctTrans.SetParent(action.transform, false);
+        var s = new Session().Do("part Mission1 ScisorActionImageScript ScisorAction").Start(MissionName.Mission1);
         s.Do("event Mission1/ScisorAction runAction", "wait 1.8");
         Assert.False(s.IsOpen(WindowName.Window_BackUI));
         s.Do("wait 0.3");

@@ -1,59 +1,55 @@
-using UnityEngine;
 using Xunit;
 
 public class Missions16To20Tests
 {
-    // A finger held on the machine (the start's tap releases at once); the sweep starts a frame later.
-    static void Hold(Session s, TouchButton machine, float seconds)
+    // The explosion's clip calls through its relay.
+    const string Relay = "/m_explodeObjectAnimator ExplodeAnimationScript";
+
+    // A finger held on the machine; the sweep starts a frame later.
+    static void Hold(Session s, float seconds)
     {
-        machine.OnPointerDown(null);
-        s.Do("wait " + seconds);
-        machine.OnPointerUp(null);
+        s.Do("press Mission16/onMachineImage", "wait " + seconds, "release Mission16/onMachineImage");
     }
 
-    static TouchButton ToBomb(Session s)
+    static void ToBomb(Session s)
     {
-        // The prefab's machine carries the TouchButton that forwards press and release.
-        var machine = s.Relay<TouchButton>("onMachineImage");
         s.Do("tap Mission16 Btn_GetItem M16GameHammer", Session.Pick("M16GameHammer"));
-        Hold(s, machine, 0.4f);
+        Hold(s, 0.4f);
         s.Do(Session.Pick("M9WaterGun"), "tap Mission16 OnClickBomb",
             "event Mission16 WaterGunEndAnimation", "tap Mission16 OnClickBomb", Session.Pick("M16Bomb"));
-        return machine;
     }
 
     [Fact]
     public void Mission16()
     {
-        var s = new Session();
+        // The prefab's machine carries the TouchButton that forwards press and release.
+        var s = new Session().Do("part Mission16/onMachineImage TouchButton", "part Mission16" + Relay);
         s.Start(MissionName.Mission16);
-        Hold(s, ToBomb(s), 0.2f);
+        ToBomb(s);
+        Hold(s, 0.2f);
         s.Do(Session.Pick("M1Scissor"), "tap Mission16 OnClickWire", "wait 2.1");
         s.AssertWon(MissionName.Mission16);
         s.Again(MissionName.Mission16);
-        Hold(s, ToBomb(s), 0.4f);
+        ToBomb(s);
+        Hold(s, 0.4f);
         s.Explode();
         s.AssertLost(MissionName.Mission16);
         s.AssertNoErrors();
     }
 
-    // The prefab's scene item, draggable.
-    static void Draggable(GameObject go, string itemName) => go.AddComponent<ItemPickUpBase>().itemName = itemName;
-
     [Fact]
     public void Mission17()
     {
-        var s = new Session();
+        // The prefab's scene items, draggable.
+        var s = new Session().Do("part Mission17/m_compactDiskObject ItemPickUpBase",
+            "set Mission17/m_compactDiskObject ItemPickUpBase itemName compactDisk",
+            "part Mission17/m_bombObject ItemPickUpBase", "set Mission17/m_bombObject ItemPickUpBase itemName bombImage");
         s.Start(MissionName.Mission17);
-        var m = (Mission17)s.Mission;
-        Draggable(m.m_compactDiskObject, "compactDisk");
-        Draggable(m.m_bombObject, "bombImage");
         s.Do("drag Mission17/m_compactDiskObject 0 0", "event Mission17 UseCompactDiskEndAnimation", "wait 2",
             "tap Mission17 Btn_GetItem M17Comb", Session.Pick("M17Comb"),
             "tap Mission17 OnClickSadako", "drag Mission17/m_bombObject 0 0", "wait 4.1");
         s.AssertWon(MissionName.Mission17);
         s.Again(MissionName.Mission17);
-        Draggable(((Mission17)s.Mission).m_compactDiskObject, "compactDisk");
         s.Do("drag Mission17/m_compactDiskObject 0 0", "event Mission17 UseCompactDiskEndAnimation", "wait 8.1");
         s.AssertLost(MissionName.Mission17);
         s.AssertNoErrors();
@@ -68,11 +64,11 @@ public class Missions16To20Tests
     [Fact]
     public void Mission18()
     {
-        var s = new Session();
+        // The prefab's throwable item.
+        var s = new Session().Do("part Mission18 ItemPickUpBase Item", "set Mission18/Item ItemPickUpBase itemName item",
+            "part Mission18" + Relay);
         s.Start(MissionName.Mission18);
         Missiles(s, 2);
-        // The prefab's throwable item.
-        s.Part<ItemPickUpBase>("Item").itemName = "item";
         s.Do("tap Mission18 OnClickHouseHaemalStrand", "wait 1.1", "tap Mission18 OnClickHouseHaemalStrand", "wait 0.6",
             "tap Mission18 OnClickPlaneHaemalStrand", "wait 1.1", "tap Mission18 OnClickPlaneHaemalStrand", "wait 2.1",
             "drag Mission18/Item 0 0", "wait 1.1");
@@ -103,19 +99,15 @@ public class Missions16To20Tests
     [Fact]
     public void Mission20()
     {
-        var s = new Session();
-        s.Start(MissionName.Mission20);
         // The prefab holds the left direction button.
-        var left = s.Part<MoveDirectionButton>("Left");
-        left.buttonVector = MoveDirectionButton.MoveDirectionVector.left;
-        left.OnPointerDown(null); // held, as in Hold
-        s.Do("wait 0.5", "tap Mission20 OnClickPowerOff", "wait 1.6");
+        var s = new Session().Do("part Mission20 MoveDirectionButton Left", "set Mission20/Left MoveDirectionButton buttonVector left",
+            "part Mission20" + Relay);
+        // The prefab holds the minesweeper and its hit marker hidden until they are used.
+        s.Do("hide Mission20/m_minesweepeObject", "hide Mission20/m_minesweepeImage");
+        s.Start(MissionName.Mission20);
+        s.Do("press Mission20/Left", "wait 0.5", "tap Mission20 OnClickPowerOff", "wait 1.6");
         s.AssertWon(MissionName.Mission20);
         s.Again(MissionName.Mission20);
-        // The prefab holds the minesweeper and its hit marker hidden until they are used.
-        var m = (Mission20)s.Mission;
-        m.m_minesweepeObject.SetActive(false);
-        m.m_minesweepeImage.gameObject.SetActive(false);
         s.Do("tap Mission20 OnClickMineIconButton", "tap Mission20 OnClickMinesweepe 0", "wait 0.6");
         s.Explode();
         s.AssertLost(MissionName.Mission20);
