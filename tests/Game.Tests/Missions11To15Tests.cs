@@ -5,18 +5,19 @@ using Xunit;
 // a win earlier in the same session would have done.
 public class Missions11To15Tests
 {
-    // The prefab's animator carries the clip relay.
-    static void Start11(Session s) => s.Start(MissionName.Mission11).Relay<Mission11AnimationScript>("missionAnimator");
+    // The explosion's clip calls through its relay.
+    static Session Relay(MissionName name) => new Session().Do("part " + name + "/m_explodeObjectAnimator ExplodeAnimationScript");
 
     [Fact]
     public void Mission11()
     {
-        var s = new Session();
-        Start11(s);
+        // The prefab's animator carries the clip relay.
+        var s = new Session().Do("part Mission11/missionAnimator Mission11AnimationScript");
+        s.Start(MissionName.Mission11);
         s.Do("tap Mission11 OnClickNpc 0", "event Mission11/missionAnimator FightEndAnimation", "wait 4.1");
         s.AssertLost(MissionName.Mission11);
 
-        Start11(s);
+        s.Start(MissionName.Mission11);
         s.Do("tap Mission11 OnClickBanner", "wait 1.1", "tap Mission11 OnClickBanner", "wait 1.1",
             "tap Mission11 OnClickBanner", "wait 1.1", "event Mission11/missionAnimator ThrowMoneyEndAnimation",
             "tap Mission11 Btn_GetItem M11Money1", "tap Mission11 OnClickBanner", "wait 1.1",
@@ -29,17 +30,16 @@ public class Missions11To15Tests
     [Fact]
     public void Mission12()
     {
-        var s = new Session();
+        // The prefab's bomb pop holds the scissors, a GetOrSetItem taking the tub.
+        var s = new Session().Do("part Mission12/m_bombPop GetOrSetItem Scissor",
+            "set Mission12/m_bombPop/Scissor GetOrSetItem m_OperationName Scissor",
+            "set Mission12/m_bombPop/Scissor GetOrSetItem m_NeedItemName M12Tub",
+            "set Mission12/m_bombPop/Scissor GetOrSetItem m_GetItemName M1Scissor");
         s.Start(MissionName.Mission12).Do("tap Mission12 Btn_GetItem M12Money", "tap Mission12 OnClickNpc", "wait 1",
             Session.Pick("M12Money"), "tap Mission12 OnClickNpc", "wait 6.1");
         s.AssertLost(MissionName.Mission12);
 
-        var pop = ((Mission12)s.Start(MissionName.Mission12).Mission).m_bombPop;
-        // The prefab's bomb pop holds the scissors, a GetOrSetItem taking the tub.
-        var get = s.Part<GetOrSetItem>("Scissor", pop);
-        get.m_OperationName = "";
-        get.m_NeedItemName = "M12Tub";
-        get.m_GetItemName = new[] { "M1Scissor" };
+        s.Start(MissionName.Mission12);
         s.Do("tap Mission12 Btn_GetItem M12Money", "tap Mission12 OnClickNpc", "wait 1", "tap Mission12 Btn_GetItem M12Fork",
             "tap Mission12 Btn_GetItem M12Grass", "tap Mission12 Btn_GetItem M12Tub", "event Mission12 CowGrazeEndAnimation",
             "tap Mission12 Btn_GetItem M12Tub", "tap Mission12/m_bombPop Btn_Open", "tap Mission12/m_bombPop/Scissor",
@@ -51,13 +51,12 @@ public class Missions11To15Tests
     [Fact]
     public void Mission13()
     {
-        var s = new Session();
+        // The prefab's bomb is a draggable item.
+        var s = new Session().Do("part Mission13/m_bombImage ItemPickUpBase");
         s.Start(MissionName.Mission13).Do("tap Mission13 OnClickSquid", "event Mission13 SquidFightEndAnimation", "wait 0.1");
         s.AssertLost(MissionName.Mission13);
 
-        var m = (Mission13)s.Start(MissionName.Mission13).Mission;
-        // The prefab's bomb is a draggable item.
-        m.m_bombImage.gameObject.AddComponent<ItemPickUpBase>();
+        s.Start(MissionName.Mission13);
         s.Do("tap Mission13 OnClickCurtain 1", "tap Mission13 OnClickCurtain 2", "tap Mission13 Btn_GetItem M13Bat",
             "drag Mission13/m_bombImage 200 -500", "tap Mission13 OnClickCannonball",
             "event Mission13 ShootOffFireworksEndAnimation", "wait 0.1");
@@ -68,7 +67,7 @@ public class Missions11To15Tests
     [Fact]
     public void Mission14()
     {
-        var s = new Session();
+        var s = Relay(MissionName.Mission14);
         s.Start(MissionName.Mission14).Do("tap Mission14 Btn_GetItem M14Melon", "tap Mission14 OnClickMonkey",
             "event Mission14 ThrowMelonMonkeyEndAnimation").Explode();
         s.AssertLost(MissionName.Mission14);
@@ -84,17 +83,15 @@ public class Missions11To15Tests
     [Fact]
     public void Mission15()
     {
-        var s = new Session();
+        var s = Relay(MissionName.Mission15);
+        // The prefab holds the clock's pop with its own hands.
+        s.Do("part Mission15 ClockPop ClockPop");
+        // The prefab holds the mine's cap hidden until the cap is put on the mine.
+        s.Do("hide Mission15/m_mineCapImage");
         s.Start(MissionName.Mission15).Do("tap Mission15 OnClickMine").Explode();
         s.AssertLost(MissionName.Mission15);
 
-        var m = (Mission15)s.Start(MissionName.Mission15).Mission;
-        // The prefab holds the clock's pop with its own hands.
-        var pop = s.Part<ClockPop>("ClockPop");
-        pop.m_mission = m;
-        pop.m_hourImage = s.Part<UnityEngine.UI.Image>("Hour", pop);
-        pop.m_minuteImage = s.Part<UnityEngine.UI.Image>("Minute", pop);
-        s.Do("tap Mission15/ClockPop Btn_Open");
+        s.Start(MissionName.Mission15).Do("tap Mission15/ClockPop Btn_Open");
         for (int i = 0; i < 3; i++) s.Do("tap Mission15/ClockPop OnClickHour");
         for (int i = 0; i < 9; i++) s.Do("tap Mission15/ClockPop OnClickMinute");
         s.Do("event Mission15 NpcOpenFireEndAnimation", "tap Mission15 Btn_GetItem M15Cap", "tap Mission15 OnClickMine",
