@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -14,44 +13,8 @@ public class MissionFrameworkTests
 
     static bool Shown(string path) => GameObject.Find(path) != null;
 
-    /// <summary>Starts a mission with the scene parts its prefab holds, added before it starts.</summary>
-    static MissionBase Go(Session s, MissionName name, Action<MissionBase> parts)
-    {
-        GameManager.Instance.StartMission(name);
-        parts(s.Mission);
-        s.Do("wait 2");
-        return s.Mission;
-    }
-
-    /// <summary>A scene image (100×100) of a mission prefab, at (x, y) in the mission.</summary>
-    static GameObject Piece(MissionBase mission, string name, float x = 0, float y = 0)
-    {
-        var go = new GameObject(name, typeof(RectTransform));
-        go.transform.SetParent(mission.transform, false);
-        go.transform.localPosition = new Vector3(x, y, 0);
-        go.AddComponent<Image>().sprite = AssetBundleManager.Instance.LoadAsset<Sprite>(AssetBundleNames.textures, name);
-        return go;
-    }
-
-    /// <summary>A scene part as the prefab holds it: a piece carrying T (an operation named after the piece).</summary>
-    static T Part<T>(MissionBase mission, string name, float x = 0, float y = 0) where T : Component
-    {
-        T part = Session.AsPrefabHolds(Piece(mission, name, x, y).AddComponent<T>());
-        if (part is OperationBase op)
-        {
-            op.m_OperationName = name;
-        }
-        return part;
-    }
-
-    /// <summary>A finger pressing (down) or letting go of an object; the start's tap does both at once.</summary>
-    static void Press(string path, bool down)
-    {
-        GameObject go = Play.Player.Find(path);
-        var data = new PointerEventData(null) { position = go.transform.position };
-        foreach (var h in go.GetComponents<IPointerDownHandler>()) if (down) h.OnPointerDown(data);
-        foreach (var h in go.GetComponents<IPointerUpHandler>()) if (!down) h.OnPointerUp(data);
-    }
+    /// <summary>The start's set commands for fields of a prefab's script ("PATH TYPE"), each given as "FIELD VALUE".</summary>
+    static string[] Set(string script, params string[] fields) => fields.Select(f => "set " + script + " " + f).ToArray();
 
     static bool Near(Vector3 a, Vector3 b) => Vector3.Distance(a, b) < 0.01f;
 
@@ -103,17 +66,14 @@ public class MissionFrameworkTests
     public void Bag_BagPopItemOpensItsPop()
     {
         var s = new Session();
-        s.Start(MissionName.Mission6);
         // The remote's pop, a part of the Mission6 prefab (hidden until opened).
-        var pop = Part<RemotePop>(s.Mission, "M6Remote");
-        pop.missionBase = s.Mission;
-        pop.gameObject.SetActive(false);
-        s.Do("tap Mission6 TouchChildButton");
-        Assert.False(pop.gameObject.activeSelf);
+        s.Do("part Mission6 RemotePop M6Remote", "hide Mission6/M6Remote");
+        s.Start(MissionName.Mission6).Do("tap Mission6 TouchChildButton");
+        Assert.False(Shown("Mission6/M6Remote"));
         s.Do("tap Mission6 Btn_GetItem M6Sugar", "tap " + Slot("M6Remote") + " Btn_ItemClick");
-        Assert.True(pop.gameObject.activeSelf);
+        Assert.True(Shown("Mission6/M6Remote"));
         s.Do("tap Mission6/M6Remote Btn_Close");
-        Assert.False(pop.gameObject.activeSelf);
+        Assert.False(Shown("Mission6/M6Remote"));
         s.AssertNoErrors();
     }
 
@@ -123,9 +83,8 @@ public class MissionFrameworkTests
     public void Pops_OpenAndClose_TheTopOneFirst_MissionClosesItsPop()
     {
         var s = new Session();
-        s.Start(MissionName.Mission2);
         // A second pop, a part of a mission prefab.
-        Part<PopBase>(s.Mission, "Pop");
+        s.Do("part Mission2 PopBase Pop").Start(MissionName.Mission2);
         s.Do("tap Mission2/bombPop OpenBombPop", "tap Mission2/Pop Btn_Open");
         Assert.True(Shown("Mission2/bombPop") && Shown("Mission2/Pop"));
         s.Do("tap Mission2/bombPop Btn_Close");
@@ -142,7 +101,8 @@ public class MissionFrameworkTests
     [Fact]
     public void TimeOut_ClosesPopsAndExplodes_FailurePanelRetriesOrGoesBack()
     {
-        var s = new Session();
+        // The explosion's clip relay, a part of the Mission1 prefab.
+        var s = new Session().Do("part Mission1/m_explodeObjectAnimator ExplodeAnimationScript");
         s.Start(MissionName.Mission1);
         void TimeOut()
         {
@@ -151,8 +111,6 @@ public class MissionFrameworkTests
             Assert.False(m.bombPop.gameObject.activeSelf);
             Assert.True(m.m_explodeObjectAnimator.GetCurrentAnimatorStateInfo(0).IsName("ExplodeAnimation"));
             Assert.False(s.IsOpen(WindowName.Window_Common));
-            // The explosion's clip relay, a part of the Mission1 prefab.
-            m.m_explodeObjectAnimator.gameObject.AddComponent<ExplodeAnimationScript>().mission = m;
             s.Do("event Mission1/m_explodeObjectAnimator bombOver");
             s.AssertLost(MissionName.Mission1);
         }
@@ -196,28 +154,19 @@ public class MissionFrameworkTests
 
     // ---- job 18: operations (scene parts) ----
 
-    static UIDETB Scratch(MissionBase mission, string method, string item, UIDETB.DrawType type)
-    {
-        var part = Part<UIDETB>(mission, method);
-        part.m_NeedItemName = item;
-        part.m_DrawType = type;
-        part.m_Image = Img(part);
-        part.m_regionTex = part.m_Image.sprite.texture;
-        part.m_BrushScale = 200;
-        return part;
-    }
+    /// <summary>A scratch image of the Mission9 prefab, named after the mission's method it calls once done.</summary>
+    static string[] Scratch(string method, string item, UIDETB.DrawType type) =>
+        new[] { "part Mission9 Image " + method, "part Mission9/" + method + " UIDETB" }.Concat(Set("Mission9/" + method + " UIDETB",
+            "m_OperationName " + method, "m_NeedItemName " + item, "m_DrawType " + type, "m_BrushScale 200", "m_Image Mission9/" + method)).ToArray();
 
     [Fact]
     public void Operations_PaintAndEraseCompletePastTheRate_CallTheMission_AndComeBackDone()
     {
-        Action<MissionBase> parts = m =>
-        {
-            // A paint and a scratch part of the Mission9 prefab (a brush wide enough for one tap).
-            Scratch(m, "OnClickDVD", "M9OpticalDisk2", UIDETB.DrawType.Draw);
-            Scratch(m, "OnClickCupboard", "M9Hammer", UIDETB.DrawType.Eraser);
-        };
-        var s = new Session();
-        var m9 = (Mission9)Go(s, MissionName.Mission9, parts);
+        // A paint and a scratch part of the Mission9 prefab (a brush wide enough for one tap).
+        string[] parts = Scratch("OnClickDVD", "M9OpticalDisk2", UIDETB.DrawType.Draw)
+            .Concat(Scratch("OnClickCupboard", "M9Hammer", UIDETB.DrawType.Eraser)).ToArray();
+        var s = new Session().Do(parts);
+        var m9 = (Mission9)s.Start(MissionName.Mission9).Mission;
         s.Do("tap Mission9/OnClickDVD");
         Assert.True(m9.m_dvdButton.interactable);
         s.Do("tap Mission9 Btn_GetItem M9OpticalDisk2", "tap Mission9/OnClickDVD", "tap Mission9 Btn_GetItem M9Hammer", "tap Mission9/OnClickCupboard");
@@ -226,36 +175,32 @@ public class MissionFrameworkTests
         Assert.False(Shown(Slot("M9OpticalDisk2")) || Shown(Slot("M9Hammer")));
         void AssertDone(Session again)
         {
-            var m = (Mission9)Go(again, MissionName.Mission9, parts);
+            var m = (Mission9)again.Start(MissionName.Mission9).Mission;
             var ops = m.GetComponentsInChildren<UIDETB>();
             Assert.All(ops, op => Assert.False(op.enabled || Img(op).raycastTarget));
             Assert.Equal(new[] { true, false }, ops.Select(op => Img(op).enabled));
             Assert.True(m.m_dvdButton.interactable);
         }
         AssertDone(s);
-        AssertDone(new Session(false));
+        // A restart boots the game again, and the player declares the prefab's parts again.
+        AssertDone(new Session(false).Do(parts));
         s.AssertNoErrors();
     }
 
-    static MoveItem Mover(MissionBase mission, string name, bool rewind)
-    {
-        var part = Part<MoveItem>(mission, name);
-        part.m_CanRewind = rewind;
-        part.m_MoveInfos = new[] { new MoveInfo { m_Trans = (RectTransform)part.transform, m_TargetPos = new Vector2(100, 50) } };
-        return part;
-    }
+    /// <summary>An object of the Mission9 prefab that moves itself to (100, 50).</summary>
+    static string[] Mover(string name, bool rewind) => new[] { "part Mission9 MoveItem " + name }.Concat(Set("Mission9/" + name + " MoveItem",
+        "m_OperationName " + name, "m_CanRewind " + rewind, "m_MoveInfos.0.m_Trans Mission9/" + name, "m_MoveInfos.0.m_TargetPos 100,50")).ToArray();
 
     [Fact]
     public void Operations_MoveItemMovesOnce_OrBackAndForthWithRewind()
     {
-        var s = new Session();
-        MoveItem door = null, drawer = null;
         // A door and a drawer of a mission prefab.
-        Go(s, MissionName.Mission9, m => { door = Mover(m, "Door", false); drawer = Mover(m, "Drawer", true); });
+        var s = new Session().Do(Mover("Door", false)).Do(Mover("Drawer", true)).Start(MissionName.Mission9);
+        Transform door = s.Mission.transform.Find("Door"), drawer = s.Mission.transform.Find("Drawer");
         s.Do("tap Mission9/Door", "tap Mission9/Drawer", "wait 1.1");
-        Assert.True(Near(new Vector3(100, 50), door.transform.localPosition) && Near(new Vector3(100, 50), drawer.transform.localPosition));
+        Assert.True(Near(new Vector3(100, 50), door.localPosition) && Near(new Vector3(100, 50), drawer.localPosition));
         s.Do("tap Mission9/Door", "tap Mission9/Drawer", "wait 1.1");
-        Assert.True(Near(new Vector3(100, 50), door.transform.localPosition) && Near(Vector3.zero, drawer.transform.localPosition));
+        Assert.True(Near(new Vector3(100, 50), door.localPosition) && Near(Vector3.zero, drawer.localPosition));
         s.AssertNoErrors();
     }
 
@@ -263,15 +208,13 @@ public class MissionFrameworkTests
     public void Operations_GetOrSetItemNeedsItsItem_GivesItems_SwapsImages_CallsTheMission_DelayedLater()
     {
         var s = new Session();
-        var m9 = (Mission9)s.Start(MissionName.Mission9).Mission;
         // The DVD player and the cupboard with the disc, parts of the Mission9 prefab.
-        var dvd = Part<GetOrSetItem>(m9, "OnClickDVD");
-        dvd.m_NeedItemName = dvd.m_FloatingTextId = "M9OpticalDisk2";
-        dvd.m_HideImages = new[] { Img(dvd) };
-        var cupboard = Part<GetOrSetItem>(m9, "OpenCupboard");
-        cupboard.m_GetItemName = new[] { "M9OpticalDisk2" };
-        cupboard.m_HideImages = new[] { Img(cupboard) };
-        cupboard.m_DelayStart = 1;
+        s.Do("part Mission9 Image OnClickDVD", "part Mission9/OnClickDVD GetOrSetItem", "part Mission9 Image OpenCupboard", "part Mission9/OpenCupboard GetOrSetItem");
+        s.Do(Set("Mission9/OnClickDVD GetOrSetItem", "m_OperationName OnClickDVD", "m_NeedItemName M9OpticalDisk2", "m_FloatingTextId M9OpticalDisk2",
+            "m_HideImages Mission9/OnClickDVD"));
+        s.Do(Set("Mission9/OpenCupboard GetOrSetItem", "m_OperationName OpenCupboard", "m_GetItemName M9OpticalDisk2", "m_HideImages Mission9/OpenCupboard",
+            "m_DelayStart 1"));
+        var m9 = (Mission9)s.Start(MissionName.Mission9).Mission;
         s.Do("tap Mission9/OnClickDVD");
         Assert.Equal("M9OpticalDisk2", UIRoot.Instance.m_TopText.text);
         Assert.True(m9.m_dvdButton.interactable && Shown("Mission9/OnClickDVD"));
@@ -290,11 +233,11 @@ public class MissionFrameworkTests
     public void Operations_GetSetItemSwapsImagesBackAndForth()
     {
         var s = new Session();
-        var m9 = (Mission9)s.Start(MissionName.Mission9).Mission;
         // The TV switch, a part of the Mission9 prefab.
-        var tv = Part<GetSetItem>(m9, "TV");
-        tv.m_HideImages = new[] { m9.m_TVImage };
-        tv.m_ShowImages = new[] { m9.m_TV2Image };
+        s.Do("part Mission9 GetSetItem TV");
+        s.Do(Set("Mission9/TV GetSetItem", "m_OperationName TV", "m_HideImages Mission9/m_TVImage", "m_ShowImages Mission9/m_TV2Image"));
+        // The prefab holds the TV's picture hidden until a disc plays.
+        var m9 = (Mission9)s.Do("hide Mission9/m_TVImage").Start(MissionName.Mission9).Mission;
         s.Do("tap Mission9/TV SmoothFlip", "wait 0.6");
         Assert.True(m9.m_TVImage.gameObject.activeSelf && !m9.m_TV2Image.gameObject.activeSelf);
         s.Do("tap Mission9/TV SmoothHandle", "wait 0.6");
@@ -308,30 +251,28 @@ public class MissionFrameworkTests
     [Fact]
     public void Drag_PickUpItemReportsMoveAndDrop_AndSnapsBack()
     {
-        var s = new Session();
-        var m7 = (Mission7)s.Start(MissionName.Mission7).Mission;
         // The dragged bomb, a part of the Mission7 prefab.
-        var bomb = Part<ItemPickUpBase>(m7, "Bomb", 200, 0);
+        var s = new Session().Do("part Mission7 ItemPickUpBase Bomb");
+        var m7 = (Mission7)s.Start(MissionName.Mission7).Mission;
+        Transform bomb = m7.transform.Find("Bomb");
         s.Do("drag Mission7/Bomb 300 300");
-        Assert.True(Near(new Vector3(200, 0), bomb.transform.position));
+        Assert.True(Near(Vector3.zero, bomb.position));
         Assert.False(m7.antitankGrenadeAnimator.GetCurrentAnimatorStateInfo(0).IsName("AntitankGrenadeAnimation"));
         s.Do("tap Mission7 Btn_GetItem M7Shampoo", "drag Mission7/Bomb 0 -10");
         Assert.True(m7.antitankGrenadeAnimator.GetCurrentAnimatorStateInfo(0).IsName("AntitankGrenadeAnimation"));
-        Assert.True(Near(m7.shampooImage.transform.position, bomb.transform.position));
+        Assert.True(Near(m7.shampooImage.transform.position, bomb.position));
         s.AssertNoErrors();
     }
 
     [Fact]
     public void Drag_BroomCarriesTheKnife_AndHidesBelowTheFloor()
     {
-        var s = new Session();
-        s.Start(MissionName.Mission1);
         // A knife and a broom, parts of a mission prefab.
-        var knife = (RectTransform)Piece(s.Mission, "Knife", 0, 100).transform;
-        Part<DragBroom>(s.Mission, "Broom", 200, 100).m_KnifeTrans = knife;
+        var s = new Session().Do("part Mission1 Image Broom", "part Mission1/Broom DragBroom").Start(MissionName.Mission1);
+        var knife = (RectTransform)s.Mission.transform.Find("Broom/m_KnifeTrans");
         s.Do("drag Mission1/Broom 200 -50");
-        Assert.True(Shown("Mission1/Broom") && knife.anchoredPosition == new Vector2(0, 100));
-        s.Do("drag Mission1/Broom 20 100");
+        Assert.True(Shown("Mission1/Broom") && knife.anchoredPosition == Vector2.zero);
+        s.Do("drag Mission1/Broom 20 30");
         Assert.True(Shown("Mission1/Broom"));
         s.Do("drag Mission1/Broom 50 -50");
         Assert.Equal(new Vector2(50, -50), knife.anchoredPosition);
@@ -342,15 +283,15 @@ public class MissionFrameworkTests
     [Fact]
     public void Drag_FireCutsMission2sFuseInItsZone_AndSnapsBack()
     {
-        var s = new Session();
-        MisssionBomb2 fire = null;
         // The soil bomb's fire, a part of the Mission2 prefab.
-        var m2 = (Mission2)Go(s, MissionName.Mission2, m => (fire = Part<MisssionBomb2>(m, "Fire", -150, -100)).mission2 = (Mission2)m);
-        s.Do("drag Mission2/Fire 0 0");
+        var s = new Session().Do("part Mission2 MisssionBomb2 Fire");
+        var m2 = (Mission2)s.Start(MissionName.Mission2).Mission;
+        Transform fire = m2.transform.Find("Fire");
+        s.Do("drag Mission2/Fire -150 -100");
         Assert.True(m2.timeBombLine.gameObject.activeSelf && !m2.isRemoveTimeBomb);
         s.Do("drag Mission2/Fire 80 -75");
         Assert.True(m2.isRemoveTimeBomb && m2.timeBombBreakLine.gameObject.activeSelf && !m2.timeBombLine.gameObject.activeSelf);
-        Assert.True(Near(new Vector3(-150, -100), fire.transform.localPosition));
+        Assert.True(Near(Vector3.zero, fire.localPosition));
         s.AssertNoErrors();
     }
 
@@ -359,25 +300,21 @@ public class MissionFrameworkTests
     [Fact]
     public void Buttons_TouchButtonForwardsPressAndRelease_DirectionButtonSendsItsWay()
     {
-        var s = new Session();
-        var m16 = (Mission16)s.Start(MissionName.Mission16).Mission;
         // The machine's hold button, a part of the Mission16 prefab.
-        Part<TouchButton>(m16, "Machine").mission = m16;
+        var s = new Session().Do("part Mission16 TouchButton Machine");
+        var m16 = (Mission16)s.Start(MissionName.Mission16).Mission;
         s.Do("tap Mission16 Btn_GetItem M16GameHammer", "tap " + Slot("M16GameHammer") + " Btn_ItemClick");
-        Press("Mission16/Machine", true);
-        s.Do("wait 0.4");
+        s.Do("press Mission16/Machine", "wait 0.4");
         Assert.True(m16.m_powerGaugesObject.activeSelf);
-        Press("Mission16/Machine", false);
+        s.Do("release Mission16/Machine");
         Assert.False(m16.m_powerGaugesObject.activeSelf);
         Assert.True(Shown(Slot("M9WaterGun")));
-        var m20 = (Mission20)s.Start(MissionName.Mission20).Mission;
         // The left button, a part of the Mission20 prefab.
-        Part<MoveDirectionButton>(m20, "Left").buttonVector = MoveDirectionButton.MoveDirectionVector.left;
-        Press("Mission20/Left", true);
-        s.Do("wait 0.6");
+        s.Do("part Mission20 MoveDirectionButton Left", "set Mission20/Left MoveDirectionButton buttonVector left");
+        var m20 = (Mission20)s.Start(MissionName.Mission20).Mission;
+        s.Do("press Mission20/Left", "wait 0.6");
         Assert.Equal(10, m20.m_playerHeadImage.transform.localEulerAngles.z, 2);
-        Press("Mission20/Left", false);
-        s.Do("wait 0.6");
+        s.Do("release Mission20/Left", "wait 0.6");
         Assert.Equal(0, m20.m_playerHeadImage.transform.localEulerAngles.z, 2);
         s.AssertNoErrors();
     }
@@ -404,11 +341,10 @@ public class MissionFrameworkTests
     [Fact]
     public void Rule_AMissionEndsOnce()
     {
-        var s = new Session();
+        // The explosion's clip relay, a part of the Mission1 prefab.
+        var s = new Session().Do("part Mission1/m_explodeObjectAnimator ExplodeAnimationScript");
         WinMission1(s);
         MissionBase m = s.Mission;
-        // The explosion's clip relay, a part of the Mission1 prefab.
-        m.m_explodeObjectAnimator.gameObject.AddComponent<ExplodeAnimationScript>().mission = m;
         s.Do("event Mission1/bombPop setSucceed", "event Mission1/m_explodeObjectAnimator bombOver");
         Assert.Single(EngineLoop.PlayedClips, SoundName.succeed.ToString());
         Assert.Equal(GameState.GameSucceed, m.gameState);
