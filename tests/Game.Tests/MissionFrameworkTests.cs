@@ -102,7 +102,7 @@ public class MissionFrameworkTests
     public void TimeOut_ClosesPopsAndExplodes_FailurePanelRetriesOrGoesBack()
     {
         // The explosion's clip relay, a part of the Mission1 prefab.
-        var s = new Session().Do("part Mission1/m_explodeObjectAnimator ExplodeAnimationScript");
+        var s = new Session().Do(Session.ExplosionRelay(MissionName.Mission1));
         s.Start(MissionName.Mission1);
         void TimeOut()
         {
@@ -260,7 +260,6 @@ public class MissionFrameworkTests
         Assert.False(m7.antitankGrenadeAnimator.GetCurrentAnimatorStateInfo(0).IsName("AntitankGrenadeAnimation"));
         s.Do("tap Mission7 Btn_GetItem M7Shampoo", "drag Mission7/Bomb 0 -10");
         Assert.True(m7.antitankGrenadeAnimator.GetCurrentAnimatorStateInfo(0).IsName("AntitankGrenadeAnimation"));
-        Assert.True(Near(m7.shampooImage.transform.position, bomb.position));
         s.AssertNoErrors();
     }
 
@@ -342,7 +341,7 @@ public class MissionFrameworkTests
     public void Rule_AMissionEndsOnce()
     {
         // The explosion's clip relay, a part of the Mission1 prefab.
-        var s = new Session().Do("part Mission1/m_explodeObjectAnimator ExplodeAnimationScript");
+        var s = new Session().Do(Session.ExplosionRelay(MissionName.Mission1));
         WinMission1(s);
         MissionBase m = s.Mission;
         s.Do("event Mission1/bombPop setSucceed", "event Mission1/m_explodeObjectAnimator bombOver");

@@ -6,7 +6,7 @@ using Xunit;
 public class Missions11To15Tests
 {
     // The explosion's clip calls through its relay.
-    static Session Relay(MissionName name) => new Session().Do("part " + name + "/m_explodeObjectAnimator ExplodeAnimationScript");
+    static Session Relay(MissionName name) => new Session().Do(Session.ExplosionRelay(name));
 
     [Fact]
     public void Mission11()

@@ -2,9 +2,6 @@ using Xunit;
 
 public class Missions16To20Tests
 {
-    // The explosion's clip calls through its relay.
-    const string Relay = "/m_explodeObjectAnimator ExplodeAnimationScript";
-
     // A finger held on the machine; the sweep starts a frame later.
     static void Hold(Session s, float seconds)
     {
@@ -23,7 +20,9 @@ public class Missions16To20Tests
     public void Mission16()
     {
         // The prefab's machine carries the TouchButton that forwards press and release.
-        var s = new Session().Do("part Mission16/onMachineImage TouchButton", "part Mission16" + Relay);
+        var s = new Session().Do("part Mission16/onMachineImage TouchButton");
+        // The explosion's clip calls through its relay.
+        s.Do(Session.ExplosionRelay(MissionName.Mission16));
         s.Start(MissionName.Mission16);
         ToBomb(s);
         Hold(s, 0.2f);
@@ -65,8 +64,9 @@ public class Missions16To20Tests
     public void Mission18()
     {
         // The prefab's throwable item.
-        var s = new Session().Do("part Mission18 ItemPickUpBase Item", "set Mission18/Item ItemPickUpBase itemName item",
-            "part Mission18" + Relay);
+        var s = new Session().Do("part Mission18 ItemPickUpBase Item", "set Mission18/Item ItemPickUpBase itemName item");
+        // The explosion's clip calls through its relay.
+        s.Do(Session.ExplosionRelay(MissionName.Mission18));
         s.Start(MissionName.Mission18);
         Missiles(s, 2);
         s.Do("tap Mission18 OnClickHouseHaemalStrand", "wait 1.1", "tap Mission18 OnClickHouseHaemalStrand", "wait 0.6",
@@ -100,8 +100,9 @@ public class Missions16To20Tests
     public void Mission20()
     {
         // The prefab holds the left direction button.
-        var s = new Session().Do("part Mission20 MoveDirectionButton Left", "set Mission20/Left MoveDirectionButton buttonVector left",
-            "part Mission20" + Relay);
+        var s = new Session().Do("part Mission20 MoveDirectionButton Left", "set Mission20/Left MoveDirectionButton buttonVector left");
+        // The explosion's clip calls through its relay.
+        s.Do(Session.ExplosionRelay(MissionName.Mission20));
         // The prefab holds the minesweeper and its hit marker hidden until they are used.
         s.Do("hide Mission20/m_minesweepeObject", "hide Mission20/m_minesweepeImage");
         s.Start(MissionName.Mission20);

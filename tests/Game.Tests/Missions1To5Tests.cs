@@ -11,7 +11,7 @@ public class Missions1To5Tests
     }
 
     // The explosion's clip calls through its relay.
-    static Session Relay(MissionName name) => new Session().Do("part " + name + "/m_explodeObjectAnimator ExplodeAnimationScript");
+    static Session Relay(MissionName name) => new Session().Do(Session.ExplosionRelay(name));
 
     [Fact]
     public void Mission1()

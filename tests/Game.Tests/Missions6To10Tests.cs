@@ -29,7 +29,7 @@ public class Missions6To10Tests
         // The prefab's soil bomb is a draggable item; the NPC's clips call through its relay.
         var s = new Session().Do("part Mission7/soilBomb ItemPickUpBase", "part Mission7/npcAnimator NpcObjectScipt");
         // The explosion's clip calls through its relay.
-        s.Do("part Mission7/m_explodeObjectAnimator ExplodeAnimationScript");
+        s.Do(Session.ExplosionRelay(MissionName.Mission7));
         s.Start(MissionName.Mission7);
         Vector3 b = ((Mission7)s.Mission).braceletImage.transform.position;
         s.Do("tap Mission7 Btn_GetItem M7Shampoo", "tap Mission7 touchButton", $"drag Mission7/soilBomb {b.x} {b.y}",
@@ -75,7 +75,7 @@ public class Missions6To10Tests
     {
         // The NPC's clips call through its relay.
         var s = new Session().Do("part Mission9/npcAnimator mission9AnimatorScript");
-        // The NPC's and the explosion's clips call through their relays.
+        // The explosion's clip calls through its relay.
         s.Do("part Mission9/explodeAnimator mission9AnimatorScript");
         s.Start(MissionName.Mission9);
         s.Do("tap Mission9 Btn_GetItem M9WaterGun", "tap Mission9 OnClickBomb",

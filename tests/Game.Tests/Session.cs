@@ -47,40 +47,8 @@ public class Session
 
     public MissionBase Mission => MissionManager.Instance.m_MissionNow;
 
-    /// <summary>A part the mission's prefab holds and no script references: a new child (of the mission, or of parent) carrying T.</summary>
-    public T Part<T>(string name, Component parent = null) where T : Component
-    {
-        var go = new GameObject(name, typeof(RectTransform));
-        go.transform.SetParent((parent ?? Mission).transform, false);
-        return AsPrefabHolds(go.AddComponent<T>());
-    }
-
-    /// <summary>A part added by a test, with the arrays it leaves unset stored empty, as a prefab stores them.</summary>
-    public static T AsPrefabHolds<T>(T part) where T : Component
-    {
-        foreach (var f in typeof(T).GetFields())
-        {
-            if (f.FieldType.IsArray && f.GetValue(part) == null)
-            {
-                f.SetValue(part, System.Array.CreateInstance(f.FieldType.GetElementType(), 0));
-            }
-        }
-        return part;
-    }
-
-    /// <summary>The relay script that a clip on the mission's child calls, wired to the mission as the prefab holds it.</summary>
-    public T Relay<T>(string child) where T : Component
-    {
-        T relay = Mission.transform.Find(child).gameObject.AddComponent<T>();
-        foreach (var f in typeof(T).GetFields())
-        {
-            if (f.FieldType.IsInstanceOfType(Mission))
-            {
-                f.SetValue(relay, Mission);
-            }
-        }
-        return relay;
-    }
+    /// <summary>The command that gives a mission's prefab the relay its explosion's clip calls.</summary>
+    public static string ExplosionRelay(MissionName name) => "part " + name + "/m_explodeObjectAnimator ExplodeAnimationScript";
 
     /// <summary>The explosion is playing; the end of its clip (bombOver, on the relay its prefab holds) gives the loss.</summary>
     public Session Explode()
