@@ -63,7 +63,7 @@ namespace Play
                     EngineLoop.Run(Number(words[1]));
                     return "";
                 case "part":
-                    Prefabs.AddPart(words.Length > 3 ? NewChild(Prefab(words[1]), words[3]) : Prefab(words[1]), Script(words[2]));
+                    Prefabs.AddPart(Prefab(words[1]), Script(words[2]), words.Length > 3 ? words[3] : null);
                     return "";
                 case "set":
                     Set(Prefab(words[1]).GetComponent(Script(words[2])), words[3], string.Join(" ", words.Skip(4)));
@@ -115,13 +115,6 @@ namespace Play
                 throw new ArgumentException("no object " + path + " in the prefab");
             }
             return t.gameObject;
-        }
-
-        static GameObject NewChild(GameObject parent, string name)
-        {
-            var go = new GameObject(name, typeof(RectTransform));
-            go.transform.SetParent(parent.transform, false);
-            return go;
         }
 
         /// <summary>

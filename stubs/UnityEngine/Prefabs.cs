@@ -9,7 +9,7 @@
 //   for abstract element types and for numbers/strings/enums; List<T> -> empty; the rest keeps its
 //   declared value.
 // Prefabs.AddPart (the stand-in's own API, for the start) adds what a real prefab holds besides:
-// a component on one of its objects, its fields filled by the same rule (not as the root script).
+// a component on one of its objects or a new child, its fields filled by the same rule (not as the root script).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -54,10 +54,12 @@ namespace UnityEngine
             return root;
         }
 
-        /// A part of a prefab: the component added to one of its objects, its fields filled as above;
-        /// an Image shows a blank placeholder sprite, as a prefab's image shows its art.
-        public static Component AddPart(GameObject go, Type type)
+        /// A part of a prefab: the component added to one of its objects (or to a new child of it,
+        /// named child), its fields filled as above; an Image shows a blank placeholder sprite, as a
+        /// prefab's image shows its art.
+        public static Component AddPart(GameObject go, Type type, string child = null)
         {
+            if (child != null) go = Child(go, child);
             var c = go.AddComponent(type);
             FillObject(c, go, false, new HashSet<Type>());
             if (c is Image image) image.sprite = Sprite.Blank(go.name);

@@ -5,9 +5,6 @@ using Xunit;
 // a win earlier in the same session would have done.
 public class Missions11To15Tests
 {
-    // The explosion's clip calls through its relay.
-    static Session Relay(MissionName name) => new Session().Do(Session.ExplosionRelay(name));
-
     [Fact]
     public void Mission11()
     {
@@ -67,7 +64,8 @@ public class Missions11To15Tests
     [Fact]
     public void Mission14()
     {
-        var s = Relay(MissionName.Mission14);
+        // The explosion's clip calls through its relay.
+        var s = new Session().Do(Session.ExplosionRelay(MissionName.Mission14));
         s.Start(MissionName.Mission14).Do("tap Mission14 Btn_GetItem M14Melon", "tap Mission14 OnClickMonkey",
             "event Mission14 ThrowMelonMonkeyEndAnimation").Explode();
         s.AssertLost(MissionName.Mission14);
@@ -83,7 +81,8 @@ public class Missions11To15Tests
     [Fact]
     public void Mission15()
     {
-        var s = Relay(MissionName.Mission15);
+        // The explosion's clip calls through its relay.
+        var s = new Session().Do(Session.ExplosionRelay(MissionName.Mission15));
         // The prefab holds the clock's pop with its own hands.
         s.Do("part Mission15 ClockPop ClockPop");
         // The prefab holds the mine's cap hidden until the cap is put on the mine.

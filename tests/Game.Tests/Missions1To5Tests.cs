@@ -10,13 +10,11 @@ public class Missions1To5Tests
         return s.Do(events);
     }
 
-    // The explosion's clip calls through its relay.
-    static Session Relay(MissionName name) => new Session().Do(Session.ExplosionRelay(name));
-
     [Fact]
     public void Mission1()
     {
-        var s = Relay(MissionName.Mission1).Start(MissionName.Mission1);
+        // The explosion's clip calls through its relay.
+        var s = new Session().Do(Session.ExplosionRelay(MissionName.Mission1)).Start(MissionName.Mission1);
         s.Do("tap Mission1 Btn_GetItem M1Scissor", Session.Pick("M1Scissor"),
             "tap Mission1/bombPop OpenBombPop", "tap Mission1/bombPop useScissor");
         Clip(s, ((Mission1)s.Mission).bombPop.scissorAnimator, "TimeBombAnimation", "event Mission1/bombPop setSucceed");
@@ -46,7 +44,8 @@ public class Missions1To5Tests
     [Fact]
     public void Mission3()
     {
-        var s = Relay(MissionName.Mission3);
+        // The explosion's clip calls through its relay.
+        var s = new Session().Do(Session.ExplosionRelay(MissionName.Mission3));
         // The prefab's bait and its soil bomb are draggable; the soil bomb carries its fuse script.
         s.Do("part Mission3 ItemPickUpBase Bait", "set Mission3/Bait ItemPickUpBase itemName Bait",
             "part Mission3/soilBomb ItemPickUpBase", "set Mission3/soilBomb ItemPickUpBase itemName SoilBomb",
@@ -63,7 +62,8 @@ public class Missions1To5Tests
     [Fact]
     public void Mission4()
     {
-        var s = Relay(MissionName.Mission4);
+        // The explosion's clip calls through its relay.
+        var s = new Session().Do(Session.ExplosionRelay(MissionName.Mission4));
         // The prefab holds the salver hidden until it is placed on the mine, and the key item until the key falls.
         s.Do("hide Mission4/salverImage", "hide Mission4/keyItem").Start(MissionName.Mission4);
         s.Do("tap Mission4 BtnGetItem M4Salver", "tap Mission4 TouchMineButton", "tap Mission4 BtnGetItem M1Scissor",
