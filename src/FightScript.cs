@@ -96,8 +96,7 @@ public class FightScript : MonoBehaviour
         sequence.Insert(0, m_npcFootImage.transform.DORotate(new Vector3(0, 0, 10), 0.2f));
         sequence.Insert(0.2f, m_npcFootImage.transform.DORotate(new Vector3(0, 0, 0), 0.2f));
 
-        // The brawl loops forever and is never killed here; it keeps running after the failure
-        // panel opens.
+        // The brawl loops until it is replaced by the player image.
         sequence.SetLoops(-1, LoopType.Restart);
 
         Sequence playerSeq = DOTween.Sequence();
@@ -107,6 +106,7 @@ public class FightScript : MonoBehaviour
         {
             m_playerImage.SetActive(true);
             m_grieshochObject.SetActive(false);
+            sequence.Kill();
         }).AppendInterval(1).AppendCallback(() =>
         {
             if (m_mission)

@@ -295,8 +295,9 @@ public class Mission10 : MissionBase
         // Knocks are counted across the whole level: the second shows screenBadImage, the third or
         // later brings the boss, but only if the hammer is still selected when the shake ends.
         m_knockCount++;
-        // Blocks claw buttons for the one-second shake; cleared in the callback whatever the
-        // count.
+        // Blocks claw buttons for the one-second shake; the callback clears it only if no grab was
+        // already running, whatever the count.
+        bool wasAction = isAction;
         isAction = true;
         Sequence seq = DOTween.Sequence();
         seq.Append(machineTransform.DOShakePosition(1, new Vector3(10, 10, 0), 10, 90));
@@ -314,7 +315,10 @@ public class Mission10 : MissionBase
                     m_bag.UseItem(true);
                 }
             }
-            isAction = false;
+            if (!wasAction)
+            {
+                isAction = false;
+            }
         });
     }
     //震动三次 boss出现

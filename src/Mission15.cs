@@ -28,7 +28,7 @@ public class Mission15 : MissionBase
         // repeats forever.
         sequence.Append(m_newspaperImage.transform.DOLocalMoveX(380, 5).SetEase(Ease.Linear));
         sequence.Append(m_newspaperImage.transform.DOLocalMoveX(-380, 0).SetEase(Ease.Linear));
-        sequence.SetLoops(-1, LoopType.Restart);
+        sequence.SetLoops(-1, LoopType.Restart).SetTarget(m_newspaperImage);
 
 
         Sequence sequence2 = DOTween.Sequence();
@@ -48,7 +48,7 @@ public class Mission15 : MissionBase
         {
             m_newspaperImage.sprite = newspaperSprite[2];
         }); sequence2.AppendInterval(0.15f);
-        sequence2.SetLoops(-1, LoopType.Restart);
+        sequence2.SetLoops(-1, LoopType.Restart).SetTarget(m_newspaperImage);
         // 90 and 270 match ClockPop's starting hand angles.
         updateClockTime(90,270);
     }

@@ -205,5 +205,6 @@ public class Mission5 : MissionBase
         Destroy(m_mineObject);
         m_explodeObjectAnimator.gameObject.transform.localPosition = new Vector3(-80, -216, 0);
         m_explodeObjectAnimator.Play("ExplodeAnimation");
+        setTouchLose(true, true);
     }
 }

@@ -145,9 +145,13 @@ public class Window_CW : WindowBase
 
         m_YesCallback = () =>
         {
-            // The tip only opens once the reward ad calls back; its bool argument is not checked.
+            // The tip only opens once the reward ad calls back that it was watched.
             AdManager.Instance.ShowRewardAd((b) =>
             {
+                if (!b)
+                {
+                    return;
+                }
                 GameDataManager.IsGetTip = true;
 
                 WindowManager.Instance.OpenWindow<Window_Tips>(WindowName.Window_Tips).SetCloseCallBack(CancelCallBack);

@@ -20,7 +20,7 @@ public class Window_Store : WindowBase
     public GameObject m_ProductPromotion;
     public GameObject m_AppraiseGo;
 
-    private int m_NowLanguage;
+    private int m_NowLanguage = -1;
     private string[] m_ProductIDs;
     private float m_TimeLeft;
 
@@ -32,13 +32,12 @@ public class Window_Store : WindowBase
             // stop the countdown.
             int TimeUSE = (int)(m_TimeLeft - Time.realtimeSinceStartup);
 
-            // Tests m_TimeLeft and not the remaining time, so the panel stays while m_TimeLeft is
-            // above 0, even after TimeUSE goes negative.
-            if (m_TimeLeft > 0)
+            // The panel hides once no whole second is left.
+            if (TimeUSE > 0)
             {
                 TimeSpan tempTime = new TimeSpan(0, 0, 0, TimeUSE);
 
-                m_TimeText.text = string.Format("{0:hh:mm:ss}", tempTime);
+                m_TimeText.text = string.Format("{0:hh\\:mm\\:ss}", tempTime);
             }
             else
             {

@@ -32,6 +32,13 @@ namespace DG.Tweening
             return t;
         }
 
+        /// <summary>The object that DOTween.Kill and DOKill find the tween by.</summary>
+        public static T SetTarget<T>(this T t, object target) where T : Tween
+        {
+            if (Ok(t)) t.m_Target = target;
+            return t;
+        }
+
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
             if (Ok(t)) t.m_Ease = ease;

@@ -90,7 +90,15 @@ public class Missions11To15Tests
         s.Start(MissionName.Mission15).Do("tap Mission15 OnClickMine").Explode();
         s.AssertLost(MissionName.Mission15);
 
-        s.Start(MissionName.Mission15).Do("tap Mission15/ClockPop Btn_Open");
+        // The newspaper taken stops crossing the scene.
+        s.Start(MissionName.Mission15);
+        Transform paper = ((Mission15)s.Mission).m_newspaperImage.transform;
+        s.Do("tap Mission15 Btn_GetItem M15Newspaper");
+        Vector3 taken = paper.localPosition;
+        s.Do("wait 0.5");
+        Assert.Equal(taken, paper.localPosition);
+
+        s.Do("tap Mission15/ClockPop Btn_Open");
         for (int i = 0; i < 3; i++) s.Do("tap Mission15/ClockPop OnClickHour");
         for (int i = 0; i < 9; i++) s.Do("tap Mission15/ClockPop OnClickMinute");
         s.Do("event Mission15 NpcOpenFireEndAnimation", "tap Mission15 Btn_GetItem M15Cap", "tap Mission15 OnClickMine",

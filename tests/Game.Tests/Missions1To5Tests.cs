@@ -82,13 +82,20 @@ public class Missions1To5Tests
     [Fact]
     public void Mission5()
     {
+        // The explosion's clip calls through its relay.
+        var s = new Session().Do(Session.ExplosionRelay(MissionName.Mission5));
         // The prefab holds the board hidden until it is placed on the mine.
-        var s = new Session().Do("hide Mission5/advertisinImage").Start(MissionName.Mission5);
+        s.Do("hide Mission5/advertisinImage").Start(MissionName.Mission5);
         s.Do("tap Mission5 BtnGetItem M5AdvertisingNike", "tap Mission5 TouchMineButton",
             "tap Mission5 BtnGetItem M5Pistol", "tap Mission5 TouchRefereeButton", "wait 2");
         s.AssertWon(MissionName.Mission5);
         s.Again(MissionName.Mission5);
         s.Do("tap Mission5 BtnGetItem M5Pistol", "tap Mission5 TouchSportsmanButton", "wait 1");
+        s.AssertLost(MissionName.Mission5);
+        // The mine tapped with no board on it: touch is locked while it blows up.
+        s.Start(MissionName.Mission5).Do("tap Mission5 TouchMineButton");
+        Assert.True(s.Mission.m_TouchMask.activeSelf);
+        s.Explode();
         s.AssertLost(MissionName.Mission5);
         s.AssertNoErrors();
     }

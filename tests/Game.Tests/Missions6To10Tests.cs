@@ -20,6 +20,11 @@ public class Missions6To10Tests
         s.Again(MissionName.Mission6);
         s.Do("tap Mission6 TouchChildButton", "wait 10.2");
         s.AssertLost(MissionName.Mission6);
+        // The fight's loop ends with it.
+        Transform head = ((Mission6)s.Mission).m_fightScript.m_playerHeadImage.transform;
+        Quaternion turned = head.rotation;
+        s.Do("wait 0.1");
+        Assert.Equal(turned, head.rotation);
         s.AssertNoErrors();
     }
 
@@ -103,6 +108,12 @@ public class Missions6To10Tests
         s.Do("tap Mission10 OnClickRight", "tap Mission10 OnClickRight", "wait 1", "tap Mission10 OnClickConfirm",
             "wait 7.6", "event Mission10/m_explodeAnimator bombOver");
         s.AssertLost(MissionName.Mission10);
+        // A knock early in a grab to the right: the claw's buttons stay off until the grab ends.
+        s.Start(MissionName.Mission10).Do("tap Mission10 Btn_GetItem M9Hammer", Session.Pick("M9Hammer"),
+            "tap Mission10 OnClickRight", "tap Mission10 OnClickRight", "tap Mission10 OnClickRight", "wait 1",
+            "tap Mission10 OnClickConfirm", "wait 0.5", "tap Mission10 OnClickMachine", "wait 1.1",
+            "tap Mission10 OnClickLeft", "wait 7");
+        Assert.False(((Mission10)s.Mission).m_explodeAnimator.GetCurrentAnimatorStateInfo(0).IsName("ExplodeAnimation"));
         s.AssertNoErrors();
     }
 }
