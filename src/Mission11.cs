@@ -134,7 +134,7 @@ public class Mission11 : MissionBase
         {
             m_bombPop.Btn_Open();
         }
-        else
+        else if (isEnabled)
         {
             NpcAction();
         }

@@ -161,10 +161,11 @@ public class Mission14 : MissionBase
         sequence.Insert(0, m_throItemImage.transform.DOScale(new Vector3(0.1f, 0.1f), 0.5f));
         sequence.AppendCallback(delegate ()
         {
-            // The image is hidden and reset to (0, -600), so the next throw starts from the same
-            // place.
+            // The image is hidden and reset to (0, -600) at full size, so the next throw starts from
+            // the same place.
             m_throItemImage.gameObject.SetActive(false);
             m_throItemImage.transform.localPosition = new Vector3(0, -600, 0);
+            m_throItemImage.transform.localScale = Vector3.one;
         });
     }
     public override void SoilBombExplode()

@@ -44,6 +44,7 @@ public class Mission16 : MissionBase
 
         m_triangleImage.transform.localPosition = new Vector3(m_triangleImage.transform.localPosition.x,-150,0f);
 
+        seq.Kill();
         seq = DOTween.Sequence();
 
         // The pointer rises from -150 to 358 in half a second, then jumps straight back, so each
@@ -207,6 +208,7 @@ public class Mission16 : MissionBase
         {
             SoundManager.Instance.PlayEffect (SoundName.hammer);
             onMachineImage.gameObject.SetActive(false);
+            m_count = 15;
             beginPlay();
 
         } else if (m_bag.IsSelect ("M16Bomb")) {

@@ -214,9 +214,8 @@ public class Mission17 : MissionBase {
 			m_sadakoImages[1].gameObject.SetActive(false);
 			m_sadakoImages[2].gameObject.SetActive(true);
 
-			// DOFade expects a 0 to 1 alpha, so 255 is reached as full opacity almost immediately
-			// and the fade runs only in the first moments.
-			m_bloodImage.DOFade(255,3);
+			// The blood fades in to full opacity over three seconds.
+			m_bloodImage.DOFade(1,3);
 		});
 
 		m_sadakoSeq.AppendInterval (1);

@@ -270,7 +270,7 @@ public class Mission18 : MissionBase {
 		// nothing.
 		if (!m_isSendShell) {
 
-			planeMissileSeq.SetAutoKill ();
+			planeMissileSeq.Kill ();
 
 			m_missionAnimator.DOPause ();
 

@@ -262,7 +262,7 @@ public class Mission19 : MissionBase
 		{
 			m_throwBranchItemImage.sprite = m_branchSprite[1];
 			m_throwBranchItemImage.transform.localPosition = new Vector3(19f, 182f, 0f);
-			m_throwBranchItemImage.transform.rotation = new Quaternion(0, 0, 90f, 0);
+			m_throwBranchItemImage.transform.rotation = Quaternion.Euler(0, 0, 90f);
 		}
 		else
 		{

@@ -28,7 +28,7 @@ public class SoilBombScript : MonoBehaviour {
 			 fireTransform.DOAnchorPos(anchorPos,bombTime);
 		}
 		isBomb = false;
-		
+		lastTime = Time.time;
 	}
 
 	void Update () {
@@ -101,5 +101,6 @@ public class SoilBombScript : MonoBehaviour {
 	 }
 	 public void StartBomb(){
 		isBomb = false; 
+		lastTime = Time.time;
 	 }
 }

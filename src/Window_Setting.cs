@@ -18,7 +18,7 @@ public class Window_Setting : WindowBase
     public RectTransform m_SoundBtnTrans;
     public GameObject m_HorizontalGo;
 
-    private int m_NowLanguage;
+    private int m_NowLanguage = -1;
     private Tweener m_SoundTweener;
 
     public override void Init(WindowName Name)
@@ -59,7 +59,7 @@ public class Window_Setting : WindowBase
     public void RefreshLanguage()
     {
         // Skips the work when the language has not changed since the last refresh; m_NowLanguage
-        // starts at 0, so the first refresh is skipped if the language is 0.
+        // starts at -1, so the first refresh always runs.
         if (m_NowLanguage == GameDataManager.Language)
         {
             return;
