@@ -153,8 +153,8 @@ public class Mission10 : MissionBase
         float dropHeight = 115;
         isAction = true;
         float kickTime = 2;
-        float restLeft = -212;
-        float restRight = -106;
+        float chuteY = -212;
+        float chuteX = -106;
 
         // Kept in a field so a hammer knock can pause or replace the running grab.
         Sequence seq = seqPrizeClaw = DOTween.Sequence();
@@ -162,7 +162,7 @@ public class Mission10 : MissionBase
 
         // Inserted at 2s, right after the 2s descent, so the claw rises as soon as it reaches
         // bottomHeight.
-        seq.Insert(2, tongsTransform.DOLocalMoveY(topHeight, kickTime));
+        seq.Insert(kickTime, tongsTransform.DOLocalMoveY(topHeight, kickTime));
         float pickTime = 2f;
         // With the claw at rest nothing is picked up and the sequence only unlocks input at the
         // end.
@@ -175,14 +175,14 @@ public class Mission10 : MissionBase
                         // A prize already dropped into the chute is not lifted again.
                         if (!m_isPikachuDroput)
                         {
-                            seq.Insert(2f, pikachuTransform.DOLocalMoveY(dropHeight, 2));
+                            seq.Insert(kickTime, pikachuTransform.DOLocalMoveY(dropHeight, kickTime));
                         }
                         pickTime = 2f;
                         break;
                     }
                 case DirectionState.directionCentre:
                     {
-                        seq.Insert(2, bombTransform.DOLocalMoveY(dropHeight, 2));
+                        seq.Insert(kickTime, bombTransform.DOLocalMoveY(dropHeight, kickTime));
                         // Farther columns take longer to carry back to the chute: 2s, 2.5s, 3s for
                         // left, centre, right.
                         pickTime = 2.5f;
@@ -194,7 +194,7 @@ public class Mission10 : MissionBase
 
                         if (!m_isHulkDroput)
                         {
-                            seq.Insert(2, hulkTransform.DOLocalMoveY(dropHeight, 2));
+                            seq.Insert(kickTime, hulkTransform.DOLocalMoveY(dropHeight, kickTime));
                         }
                         pickTime = 3f;
                         break;
@@ -209,7 +209,7 @@ public class Mission10 : MissionBase
                     m_isPickUp = true;
                 }
             });
-            seq.Append(tongsTransform.DOLocalMoveX(restRight, pickTime));
+            seq.Append(tongsTransform.DOLocalMoveX(chuteX, pickTime));
             seq.AppendCallback(delegate ()
             {
                 if (directionState == DirectionState.directionRight)
@@ -225,23 +225,23 @@ public class Mission10 : MissionBase
                         {
                             // Inserted at 4s, when the claw has finished rising, so the prize
                             // slides over together with the claw.
-                            seq.Insert(4, pikachuTransform.DOLocalMoveX(restRight, pickTime));
-                            seq.Append(pikachuTransform.DOLocalMoveY(restLeft, 1));
+                            seq.Insert(4, pikachuTransform.DOLocalMoveX(chuteX, pickTime));
+                            seq.Append(pikachuTransform.DOLocalMoveY(chuteY, 1));
                         }
                         break;
                     }
                 case DirectionState.directionCentre:
                     {
-                        seq.Insert(4, bombTransform.DOLocalMoveX(restRight, pickTime));
-                        seq.Append(bombTransform.DOLocalMoveY(restLeft, 1));
+                        seq.Insert(4, bombTransform.DOLocalMoveX(chuteX, pickTime));
+                        seq.Append(bombTransform.DOLocalMoveY(chuteY, 1));
                         break;
                     }
                 case DirectionState.directionRight:
                     {
                         if (!m_isHulkDroput)
                         {
-                            seq.Insert(4, hulkTransform.DOLocalMoveX(restRight, pickTime));
-                            seq.Append(hulkTransform.DOLocalMoveY(restLeft, 1));
+                            seq.Insert(4, hulkTransform.DOLocalMoveX(chuteX, pickTime));
+                            seq.Append(hulkTransform.DOLocalMoveY(chuteY, 1));
                         }
                         break;
                     }

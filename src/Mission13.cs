@@ -219,12 +219,12 @@ public class Mission13 : MissionBase
     public override void itemPickDown(ItemPickUpBase itemBase)
     {
         var bombRect = itemBase.gameObject.GetComponent<RectTransform>();
-        Vector2 cannonRect = new Vector2(150, -578);
-        Vector2 visodaContainer = new Vector2(120, 176);
+        Vector2 cannonCorner = new Vector2(150, -578);
+        Vector2 cannonSize = new Vector2(120, 176);
 
 
         Debug.Log("bombRect " + bombRect.localPosition);
-        bool isCollision = Unit.isCollision(bombRect.localPosition.x, bombRect.localPosition.y, cannonRect.x, cannonRect.y, visodaContainer.x, visodaContainer.y);
+        bool isCollision = Unit.isCollision(bombRect.localPosition.x, bombRect.localPosition.y, cannonCorner.x, cannonCorner.y, cannonSize.x, cannonSize.y);
         if (isCollision)
         {
             if (!m_curtainImage[2].gameObject.activeSelf)
@@ -255,8 +255,8 @@ public class Mission13 : MissionBase
         {
             // If the bomb was never moved, the explosion is centred at (0, 0). Either way the
             // animator stops.
-            var bombRect = m_ExplodeAnimation.gameObject.GetComponent<RectTransform>();
-            bombRect.localPosition = new Vector3(0, 0, 0);
+            var explodeRect = m_ExplodeAnimation.gameObject.GetComponent<RectTransform>();
+            explodeRect.localPosition = new Vector3(0, 0, 0);
             m_explodeObjectAnimator.Play("ExplodeAnimation");
             m_missionAnimator.enabled = false;
         }

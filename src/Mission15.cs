@@ -31,24 +31,24 @@ public class Mission15 : MissionBase
         sequence.SetLoops(-1, LoopType.Restart).SetTarget(m_newspaperImage);
 
 
-        Sequence sequence2 = DOTween.Sequence();
+        Sequence frameSequence = DOTween.Sequence();
         // Three frames of 0.15 s each give a 0.45 s loop. newspaperSprite needs at least 3
         // entries.
-        sequence2.AppendCallback(delegate ()
+        frameSequence.AppendCallback(delegate ()
         {
             m_newspaperImage.sprite = newspaperSprite[0];
         });
-        sequence2.AppendInterval(0.15f);
-        sequence2.AppendCallback(delegate ()
+        frameSequence.AppendInterval(0.15f);
+        frameSequence.AppendCallback(delegate ()
         {
             m_newspaperImage.sprite = newspaperSprite[1];
         });
-        sequence2.AppendInterval(0.15f);
-        sequence2.AppendCallback(delegate ()
+        frameSequence.AppendInterval(0.15f);
+        frameSequence.AppendCallback(delegate ()
         {
             m_newspaperImage.sprite = newspaperSprite[2];
-        }); sequence2.AppendInterval(0.15f);
-        sequence2.SetLoops(-1, LoopType.Restart).SetTarget(m_newspaperImage);
+        }); frameSequence.AppendInterval(0.15f);
+        frameSequence.SetLoops(-1, LoopType.Restart).SetTarget(m_newspaperImage);
         // 90 and 270 match ClockPop's starting hand angles.
         updateClockTime(90,270);
     }

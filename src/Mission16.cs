@@ -242,23 +242,23 @@ public class Mission16 : MissionBase
             seq.Pause();
             // Maps the pointer height to lights: y=-150 gives 0 and y=370 gives the full count;
             // for example y=110 with count 15 gives (int)(15*260/520)=7.
-            int zz =  (int)(m_count *((m_triangleImage.transform.localPosition.y+150)/520));
-            Debug.Log ("count =" +zz);
-            setShowLightCount (zz);
+            int lightCount =  (int)(m_count *((m_triangleImage.transform.localPosition.y+150)/520));
+            Debug.Log ("count =" +lightCount);
+            setShowLightCount (lightCount);
 
             // Ranges: 10 to 19 lights win the water gun, 20 to 29 the scissors, 30 or more
             // explode; each tool is given only once because its image is destroyed.
-            if (zz >= 20 && zz < 30) {
+            if (lightCount >= 20 && lightCount < 30) {
                 if (m_scissorImage) {
                     Destroy (m_scissorImage);
                     m_bag.GetItem (GameDataManager.GetItemInfo ("M1Scissor"), true, false);
                 }
-            } else if (zz >= 10 && zz < 20) {
+            } else if (lightCount >= 10 && lightCount < 20) {
                 if (m_waterGunImage) {
                     Destroy (m_waterGunImage);
                     m_bag.GetItem (GameDataManager.GetItemInfo ("M9WaterGun"), true, false);
                 }
-            } else if (zz >= 30) {
+            } else if (lightCount >= 30) {
                 m_explodeObjectAnimator.Play ("ExplodeAnimation");
             }
 

@@ -68,10 +68,10 @@ public class Mission17 : MissionBase {
 	public override void itemPickDown (ItemPickUpBase itemBase)
 	{
 
-		RectTransform myPickUpRectTransform = m_DVDImage.gameObject.GetComponent<RectTransform> ();
+		RectTransform dvdRect = m_DVDImage.gameObject.GetComponent<RectTransform> ();
 		// m_sadakoImages[3] is the pose that can be hit by the bomb; the array needs at least five
 		// entries because the sequences use indexes 0 to 4.
-		RectTransform sadakoPickUpRectTransform = m_sadakoImages[3].gameObject.GetComponent<RectTransform> ();
+		RectTransform sadakoRect = m_sadakoImages[3].gameObject.GetComponent<RectTransform> ();
 		RectTransform itemBaseRect = itemBase.gameObject.GetComponent<RectTransform> ();
 
 		if (!m_isShowSadako) {
@@ -79,7 +79,7 @@ public class Mission17 : MissionBase {
 
 				// The disk target box is centered on x but reaches a full height below the origin
 				// and is twice as tall, so drops just above or below the player still count.
-				bool isCollision = Tools.Unit.Unit.isCollision (itemBaseRect.localPosition.x, itemBaseRect.localPosition.y, myPickUpRectTransform.localPosition.x - myPickUpRectTransform.sizeDelta.x / 2, myPickUpRectTransform.localPosition.y - myPickUpRectTransform.sizeDelta.y, myPickUpRectTransform.sizeDelta.x, myPickUpRectTransform.sizeDelta.y * 2);
+				bool isCollision = Tools.Unit.Unit.isCollision (itemBaseRect.localPosition.x, itemBaseRect.localPosition.y, dvdRect.localPosition.x - dvdRect.sizeDelta.x / 2, dvdRect.localPosition.y - dvdRect.sizeDelta.y, dvdRect.sizeDelta.x, dvdRect.sizeDelta.y * 2);
 				if (isCollision) {
 
 					Debug.Log ("isCollision");
@@ -111,7 +111,7 @@ public class Mission17 : MissionBase {
 			}
 		} else {
 			
-			bool isSadakoCollision = Tools.Unit.Unit.isCollision (itemBaseRect.localPosition.x, itemBaseRect.localPosition.y, sadakoPickUpRectTransform.localPosition.x - sadakoPickUpRectTransform.sizeDelta.x / 2, sadakoPickUpRectTransform.localPosition.y - sadakoPickUpRectTransform.sizeDelta.y / 2, sadakoPickUpRectTransform.sizeDelta.x, sadakoPickUpRectTransform.sizeDelta.y);
+			bool isSadakoCollision = Tools.Unit.Unit.isCollision (itemBaseRect.localPosition.x, itemBaseRect.localPosition.y, sadakoRect.localPosition.x - sadakoRect.sizeDelta.x / 2, sadakoRect.localPosition.y - sadakoRect.sizeDelta.y / 2, sadakoRect.sizeDelta.x, sadakoRect.sizeDelta.y);
 
 			// The bomb counts only while pose 3 is shown, which lasts two seconds of the climb
 			// back; a hit sets m_backBomb so the climb ends in success.
@@ -125,7 +125,7 @@ public class Mission17 : MissionBase {
 
 				m_backBomb = true;
 			} else {
-				bool isCollision = Tools.Unit.Unit.isCollision (itemBaseRect.localPosition.x, itemBaseRect.localPosition.y, myPickUpRectTransform.localPosition.x - myPickUpRectTransform.sizeDelta.x / 2, myPickUpRectTransform.localPosition.y - myPickUpRectTransform.sizeDelta.y, myPickUpRectTransform.sizeDelta.x, myPickUpRectTransform.sizeDelta.y * 2);
+				bool isCollision = Tools.Unit.Unit.isCollision (itemBaseRect.localPosition.x, itemBaseRect.localPosition.y, dvdRect.localPosition.x - dvdRect.sizeDelta.x / 2, dvdRect.localPosition.y - dvdRect.sizeDelta.y, dvdRect.sizeDelta.x, dvdRect.sizeDelta.y * 2);
 				if (isCollision && itemBase.itemName.Equals ("bombImage")) {
 					if (m_bombObject) {
 						SoundManager.Instance.PlayEffect (SoundName.throwingThings);

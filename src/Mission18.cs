@@ -238,9 +238,9 @@ public class Mission18 : MissionBase {
 		if(m_isPlaneHeamlsDown){
 
 			RectTransform itemRect = itemBase.gameObject.GetComponent<RectTransform>();
-			RectTransform myRect = m_planeTouch.gameObject.GetComponent<RectTransform>();
+			RectTransform planeRect = m_planeTouch.gameObject.GetComponent<RectTransform>();
 
-			bool isCollision = Tools.Unit.Unit.isCollision(itemRect.localPosition.x,itemRect.localPosition.y,myRect.localPosition.x - myRect.sizeDelta.x / 2,myRect.localPosition.y - myRect.sizeDelta.y / 2,myRect.sizeDelta.x,myRect.sizeDelta.y);
+			bool isCollision = Tools.Unit.Unit.isCollision(itemRect.localPosition.x,itemRect.localPosition.y,planeRect.localPosition.x - planeRect.sizeDelta.x / 2,planeRect.localPosition.y - planeRect.sizeDelta.y / 2,planeRect.sizeDelta.x,planeRect.sizeDelta.y);
 
 			if (isCollision) {
 
@@ -248,8 +248,7 @@ public class Mission18 : MissionBase {
 
 				itemBase.isPickUpPoint = false;
 
-				RectTransform rt = itemBase.gameObject.GetComponent<RectTransform>();
-				rt.localPosition = new Vector3 (-97,417);
+				itemRect.localPosition = new Vector3 (-97,417);
 				itemBase.isTouch = false;
 
 				// Only once the dropped house bar reads 0 does an item hitting the plane bring it

@@ -379,9 +379,9 @@ public class Mission19 : MissionBase
 		Debug.Log("itemRect.localPosition" + itemRect.localPosition + "wellRect" + wellRect.localPosition + "wellRect.sizeDelta" + wellRect.sizeDelta);
 		// The well rect is centred, so half its size is subtracted to get the corner that
 		// isCollision expects. For example, a 200x100 well at (0,0) gives a corner at (-100,-50).
-		bool isHave = Tools.Unit.Unit.isCollision(itemRect.localPosition.x, itemRect.localPosition.y, wellRect.localPosition.x - wellRect.sizeDelta.x / 2f, wellRect.localPosition.y - wellRect.sizeDelta.y / 2f, wellRect.sizeDelta.x, wellRect.sizeDelta.y);
+		bool isColl = Tools.Unit.Unit.isCollision(itemRect.localPosition.x, itemRect.localPosition.y, wellRect.localPosition.x - wellRect.sizeDelta.x / 2f, wellRect.localPosition.y - wellRect.sizeDelta.y / 2f, wellRect.sizeDelta.x, wellRect.sizeDelta.y);
 
-		if (isHave)
+		if (isColl)
 		{
 			// Dropping an item only calls the creature up with a bomb if it has not already risen.
 			if (!m_isShowXian)

@@ -48,10 +48,10 @@ public class Mission2 : MissionBase
 
 	public void useShower()
 	{
-		Window_Bag m_Bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
-		if (m_Bag.IsSelect("M2Shower"))
+		Window_Bag bag = WindowManager.Instance.GetWindow<Window_Bag>(WindowName.Window_Bag);
+		if (bag.IsSelect("M2Shower"))
 		{
-			m_Bag.UseItem();
+			bag.UseItem();
 		}
 		else
 		{

@@ -57,13 +57,13 @@ public class Mission3 : MissionBase
             RectTransform fishBowlRect = m_fishbowl.gameObject.GetComponent<RectTransform>();
             // Bowl hit box is centred on the bowl: left edge is x minus half the width, bottom
             // edge is y minus half the height.
-            bool isNom = Tools.Unit.Unit.isCollision(recr.localPosition.x,
+            bool isColl = Tools.Unit.Unit.isCollision(recr.localPosition.x,
                                                           recr.localPosition.y,
                                                           fishBowlRect.localPosition.x - fishBowlRect.sizeDelta.x / 2,
                                                           fishBowlRect.localPosition.y - fishBowlRect.sizeDelta.y / 2,
                                                           fishBowlRect.sizeDelta.x,
                                                           fishBowlRect.sizeDelta.y);
-            if (isNom)
+            if (isColl)
             {
                 BombAnimation(itemBase);
             }
@@ -73,13 +73,13 @@ public class Mission3 : MissionBase
             RectTransform torpedoRect = torpedo.gameObject.GetComponent<RectTransform>();
             // Torpedo hit box starts at the same corner as the bowl box but is twice the size, so
             // it reaches past the torpedo's centre by one and a half widths up and right.
-            bool isNom = Tools.Unit.Unit.isCollision(recr.localPosition.x,
+            bool isColl = Tools.Unit.Unit.isCollision(recr.localPosition.x,
                                                           recr.localPosition.y,
                                                           torpedoRect.localPosition.x - torpedoRect.sizeDelta.x / 2,
                                                           torpedoRect.localPosition.y - torpedoRect.sizeDelta.y / 2,
                                                           torpedoRect.sizeDelta.x * 2,
                                                           torpedoRect.sizeDelta.y * 2);
-            if (isNom)
+            if (isColl)
             {
                 EatAnimation(itemBase);
             }

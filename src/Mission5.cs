@@ -37,27 +37,27 @@ public class Mission5 : MissionBase
             case GameState.GameNomal:
                 break;
             case GameState.GameMotion:
-                AnimatorStateInfo sportsmanStateInfo1 = sportsmanAnimator.GetCurrentAnimatorStateInfo(0);
-                if (sportsmanStateInfo1.normalizedTime > 1.0f)
+                AnimatorStateInfo motionStateInfo = sportsmanAnimator.GetCurrentAnimatorStateInfo(0);
+                if (motionStateInfo.normalizedTime > 1.0f)
                 {
                     // isMoveScene makes sure the panel scrolls only once, whichever state triggers
                     // it.
-                    if (sportsmanStateInfo1.normalizedTime > 1.5f && !isMoveScene)
+                    if (motionStateInfo.normalizedTime > 1.5f && !isMoveScene)
                     {
                         isMoveScene = true;
                         ScroolPanel(1);
                     }
-                    if (sportsmanStateInfo1.IsName("SportsmanJumpSucceedAnimation"))
+                    if (motionStateInfo.IsName("SportsmanJumpSucceedAnimation"))
                     {
                         gameState = GameState.GameSucceed;
                     }
                 }
                 break;
             case GameState.Mission5SportsmanShooting:
-                AnimatorStateInfo sportsmanStateInfo2 = sportsmanAnimator.GetCurrentAnimatorStateInfo(0);
+                AnimatorStateInfo shootingStateInfo = sportsmanAnimator.GetCurrentAnimatorStateInfo(0);
                 // IsName guards against acting on the previous clip before the shooting animation
                 // has started. isShooting keeps the referee's death and the sound to one play.
-                if (sportsmanStateInfo2.normalizedTime > 0.06f && sportsmanStateInfo2.IsName("SportsmanShootingAnimation")
+                if (shootingStateInfo.normalizedTime > 0.06f && shootingStateInfo.IsName("SportsmanShootingAnimation")
                     && !isShooting)
                 {
                     isShooting = true;
@@ -65,16 +65,16 @@ public class Mission5 : MissionBase
                     SoundManager.Instance.PlayEffect(SoundName.policeArrest);
                 }
                 // The level fails at 70% of the sportsman's shooting clip.
-                if (sportsmanStateInfo2.normalizedTime > 0.7f && sportsmanStateInfo2.IsName("SportsmanShootingAnimation"))
+                if (shootingStateInfo.normalizedTime > 0.7f && shootingStateInfo.IsName("SportsmanShootingAnimation"))
                 {
                     gameState = GameState.GameFailure;
                 }
                 break;
             case GameState.Mission5RefereeShooting:
-                AnimatorStateInfo refereeStateInfo1 = refereeAnimator.GetCurrentAnimatorStateInfo(0);
+                AnimatorStateInfo refereeStateInfo = refereeAnimator.GetCurrentAnimatorStateInfo(0);
                 // The sportsman may only start once the referee's shot clip has finished. The jump
                 // clip is chosen by whether the advertising board was placed.
-                if (refereeStateInfo1.normalizedTime > 1.0f && refereeStateInfo1.IsName("RefereeShootingAnimation"))
+                if (refereeStateInfo.normalizedTime > 1.0f && refereeStateInfo.IsName("RefereeShootingAnimation"))
                 {
                     refereeAnimator.Play("RefereeAnimator");
                     if (advertisinImage.gameObject.activeSelf)
@@ -89,31 +89,31 @@ public class Mission5 : MissionBase
                 }
                 break;
             case GameState.Mission5SportsmanRunning:
-                AnimatorStateInfo sportsmanStateInfo3 = sportsmanAnimator.GetCurrentAnimatorStateInfo(0);
+                AnimatorStateInfo runningStateInfo = sportsmanAnimator.GetCurrentAnimatorStateInfo(0);
                 // The two jump clips share the scroll at 30%. At 70% one clip wins the level and
                 // the other sets off the mine.
-                if (sportsmanStateInfo3.IsName("SportsmanJumpSucceedAnimation"))
+                if (runningStateInfo.IsName("SportsmanJumpSucceedAnimation"))
                 {
-                    if (sportsmanStateInfo3.normalizedTime > 0.3 && !isMoveScene)
+                    if (runningStateInfo.normalizedTime > 0.3 && !isMoveScene)
                     {
                         isMoveScene = true;
                         ScroolPanel(1);
                     }
-                    if (sportsmanStateInfo3.normalizedTime > 0.7f)
+                    if (runningStateInfo.normalizedTime > 0.7f)
                     {
                         gameState = GameState.GameSucceed;
                     }
                 }
-                if (sportsmanStateInfo3.IsName("SportsmanJumpAnimation"))
+                if (runningStateInfo.IsName("SportsmanJumpAnimation"))
                 {
-                    if (sportsmanStateInfo3.normalizedTime > 0.3 && !isMoveScene)
+                    if (runningStateInfo.normalizedTime > 0.3 && !isMoveScene)
                     {
                         isMoveScene = true;
                         ScroolPanel(1);
                     }
                     // m_isGameFaile stops the explosion and the Destroy from running again on
                     // every frame after 70%.
-                    if (sportsmanStateInfo3.normalizedTime > 0.7f && !m_isGameFaile)
+                    if (runningStateInfo.normalizedTime > 0.7f && !m_isGameFaile)
                     {
                         m_isGameFaile = true;
                         m_explodeObjectAnimator.Play("ExplodeAnimation");

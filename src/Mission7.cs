@@ -177,15 +177,15 @@ public class Mission7 : MissionBase
     /// </summary>
     public override void itemPickDown(ItemPickUpBase itemBase)
     {
-        RectTransform phoneLampspikeImageRectTransform=itemBase.gameObject.GetComponent<RectTransform>();
-        RectTransform panTouch = touchLandImage.gameObject.GetComponent<RectTransform>();
+        RectTransform itemRect=itemBase.gameObject.GetComponent<RectTransform>();
+        RectTransform targetRect = touchLandImage.gameObject.GetComponent<RectTransform>();
         if(isLand)
         {
-             panTouch = touchImage.gameObject.GetComponent<RectTransform>();
+             targetRect = touchImage.gameObject.GetComponent<RectTransform>();
         }
         // Hit area is the target rect converted from centre to bottom-left corner, e.g. a 100x60
         // target at (0,0) tests from (-50,-30) with size 100x60.
-        bool isColl = Unit.isCollision(phoneLampspikeImageRectTransform.localPosition.x, phoneLampspikeImageRectTransform.localPosition.y, panTouch.localPosition.x-panTouch.sizeDelta.x/2, panTouch.localPosition.y-panTouch.sizeDelta.y/2, panTouch.sizeDelta.x, panTouch.sizeDelta.y);
+        bool isColl = Unit.isCollision(itemRect.localPosition.x, itemRect.localPosition.y, targetRect.localPosition.x-targetRect.sizeDelta.x/2, targetRect.localPosition.y-targetRect.sizeDelta.y/2, targetRect.sizeDelta.x, targetRect.sizeDelta.y);
         if (isColl)
         {
             if(isLand)
@@ -214,11 +214,11 @@ public class Mission7 : MissionBase
 
     public override void itemPickMove(ItemPickUpBase itemBase)
     {
-        RectTransform phoneLampspikeImageRectTransform = itemBase.gameObject.GetComponent<RectTransform>();
-        RectTransform panTouch = braceletImage.gameObject.GetComponent<RectTransform>();
+        RectTransform itemRect = itemBase.gameObject.GetComponent<RectTransform>();
+        RectTransform braceletRect = braceletImage.gameObject.GetComponent<RectTransform>();
         // Test height is padded by 40 so the bracelet registers a little before it overlaps the
         // dragged item.
-        bool isColl = Unit.isCollision(panTouch.localPosition.x, panTouch.localPosition.y, phoneLampspikeImageRectTransform.localPosition.x, phoneLampspikeImageRectTransform.localPosition.y, phoneLampspikeImageRectTransform.sizeDelta.x, phoneLampspikeImageRectTransform.sizeDelta.y + 40);
+        bool isColl = Unit.isCollision(braceletRect.localPosition.x, braceletRect.localPosition.y, itemRect.localPosition.x, itemRect.localPosition.y, itemRect.sizeDelta.x, itemRect.sizeDelta.y + 40);
         if (isColl)
         {
             // Lights the fuse only once; further overlaps while dragging replay nothing.

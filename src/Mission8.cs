@@ -444,12 +444,12 @@ public class Mission8 : MissionBase
     /// </summary>
     public override void itemPickMove(ItemPickUpBase itemBase)
     {
-        RectTransform plugImageRectTransform = itemBase.gameObject.GetComponent<RectTransform>();
+        RectTransform itemRect = itemBase.gameObject.GetComponent<RectTransform>();
         // Burner target is a fixed point at (83,-141); the item's height is padded by 40 to widen
         // the hit area.
-        bool isColl = Unit.isCollision(83, -141, plugImageRectTransform.localPosition.x,
-            plugImageRectTransform.localPosition.y, plugImageRectTransform.sizeDelta.x,
-            plugImageRectTransform.sizeDelta.y + 40);
+        bool isColl = Unit.isCollision(83, -141, itemRect.localPosition.x,
+            itemRect.localPosition.y, itemRect.sizeDelta.x,
+            itemRect.sizeDelta.y + 40);
 
         if (isColl)
         {
