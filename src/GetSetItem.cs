@@ -52,8 +52,7 @@ public class GetSetItem : OperationBase, IPointerClickHandler
         {
             m_RayCastFalseImages[i].raycastTarget = false;
         }
-        // Integer concatenation, so an operation named "Door" looks up "Door1".
-        MethodInfo m = MissionManager.Instance.m_MissionNow.GetType().GetMethod(m_OperationName + 1);
+        MethodInfo m = MissionManager.Instance.m_MissionNow.GetType().GetMethod(m_OperationName + "1");
         if (m != null)
         {
             m.Invoke(MissionManager.Instance.m_MissionNow, null);
@@ -89,7 +88,7 @@ public class GetSetItem : OperationBase, IPointerClickHandler
         {
             m_RayCastFalseImages[i].raycastTarget = true;
         }
-        MethodInfo m = MissionManager.Instance.m_MissionNow.GetType().GetMethod(m_OperationName + 0);
+        MethodInfo m = MissionManager.Instance.m_MissionNow.GetType().GetMethod(m_OperationName + "0");
         if (m != null)
         {
             m.Invoke(MissionManager.Instance.m_MissionNow, null);

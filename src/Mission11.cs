@@ -66,7 +66,7 @@ public class Mission11 : MissionBase
          // Second argument differs from the money pickups, which pass true.
          m_bag.GetItem(GameDataManager.GetItemInfo("M1Scissor"), false, false);
         gameState = GameState.GameGame;
-        UIRoot.Instance.ShowTop("" + 400);
+        UIRoot.Instance.ShowTop(((int)TextID.TipsParade).ToString());
         missionAnimator.enabled = false;
         updateTime();
     }
@@ -187,7 +187,7 @@ public class Mission11 : MissionBase
             case NpcState.NpcStateNormal:
 
                 {
-                    UIRoot.Instance.ShowTop("" + 400);
+                    UIRoot.Instance.ShowTop(((int)TextID.TipsParade).ToString());
                     npcHandsUpSeq.Play();
                     break;
                 }
@@ -199,19 +199,19 @@ public class Mission11 : MissionBase
                 }
             case NpcState.NpcStateWhiteLivesMatter:
                 {
-                    UIRoot.Instance.ShowTop("" + 401);
+                    UIRoot.Instance.ShowTop(((int)TextID.TipsWhiteLivesMatter).ToString());
                     npcHandsUpSeq.Pause();
                     break;
                 }
             case NpcState.NpcStateSauce:
                 {
-                    UIRoot.Instance.ShowTop("" + 402);
+                    UIRoot.Instance.ShowTop(((int)TextID.TipsSzechuanSauce).ToString());
                     npcHandsUpSeq.Pause();
                     break;
                 }
             case NpcState.NpcStateWall:
                 {
-                    UIRoot.Instance.ShowTop("" + 403);
+                    UIRoot.Instance.ShowTop(((int)TextID.TipsOccupyWallStreet).ToString());
                     npcHandsUpSeq.Play();
                     break;
                 }

@@ -227,7 +227,7 @@ public class Mission13 : MissionBase
         bool isCollision = Unit.isCollision(bombRect.localPosition.x, bombRect.localPosition.y, cannonCorner.x, cannonCorner.y, cannonSize.x, cannonSize.y);
         if (isCollision)
         {
-            if (!m_curtainImage[2].gameObject.activeSelf)
+            if (!m_curtainImage[(int)EntityDirection.EntityDirectionRight].gameObject.activeSelf)
             {
                 m_bombImage.gameObject.SetActive(false);
                 m_isMoveBomb = true;

@@ -86,8 +86,8 @@ public class Mission16 : MissionBase
 	/// </summary>
 	void initLight ()
 	{
-		float posx = -24;
-		float posy = 88;
+		float posy = -24;
+		float posx = 88;
 
 		m_lightImages = new Image[40];
 
@@ -95,16 +95,14 @@ public class Mission16 : MissionBase
 
 
 		for (int i = 0; i < 39; i++) {
-			posy = posy - 29;
+			posx = posx - 29;
 			if((i+1)%5==0){
-				posy = 88;
-				posx = posx + 40;
+				posx = 88;
+				posy = posy + 40;
 			}
-			Image lightImage = (Image)Instantiate (m_lightImage);
+			Image lightImage = Instantiate (m_lightImage);
 			lightImage.transform.parent = m_lightObject.transform;
-			// The x and y arguments are given as posy and posx, so posx and posy act on the
-			// opposite screen axes from their names.
-			lightImage.transform.localPosition = new Vector3 (posy, posx, 0);
+			lightImage.transform.localPosition = new Vector3 (posx, posy, 0);
 			lightImage.transform.localScale = new Vector3(1,1,0);
 
 			m_lightImages [i + 1] = lightImage;
@@ -142,7 +140,7 @@ public class Mission16 : MissionBase
 
 	public void Btn_GetItem (string itemName)
 	{
-		UnityEngine.Debug.Log ("Btn_GetItem  itemName" + itemName);
+		Debug.Log ("Btn_GetItem  itemName" + itemName);
 
 		if (itemName.Equals("M16GameHammer")) {
 
@@ -287,17 +285,17 @@ public void OnClickBg(){
         
         m_scissorAnimationImage.gameObject.SetActive(true);
 
-        Sequence seq = DOTween.Sequence();
+        Sequence scissorSeq = DOTween.Sequence();
 
-        seq.Append(m_scissorAnimationImage.transform.DOLocalMoveX(-370,1));
+        scissorSeq.Append(m_scissorAnimationImage.transform.DOLocalMoveX(-370,1));
 
         // The cut wire appears halfway through the one second scissor slide, and success comes a
         // second after the slide ends.
-        seq.InsertCallback(0.5f,()=>{
+        scissorSeq.InsertCallback(0.5f,()=>{
             m_breakLineImage.gameObject.SetActive(true);
         });
 
-        seq.InsertCallback(2,()=>{
+        scissorSeq.InsertCallback(2,()=>{
             gameState = GameState.GameSucceed;
         });
     }

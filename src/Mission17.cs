@@ -227,7 +227,7 @@ public class Mission17 : MissionBase {
 
 	public void Btn_GetItem (string itemName)
 	{
-		UnityEngine.Debug.Log ("Btn_GetItem  itemName" + itemName);
+		Debug.Log ("Btn_GetItem  itemName" + itemName);
 
 		if (itemName.Equals("M17Comb")) {
 

@@ -253,7 +253,7 @@ public class Mission19 : MissionBase
 		m_throwBranchItemImage.gameObject.SetActive(true);
 		m_throwBranchItemImage.transform.rotation = Quaternion.identity;
 		// Branch 0 and 2 fly flat; only branch 1 is turned before the throw.
-		if ((int)type == 0)
+		if (type == BombType.BombTypeSilver)
 		{
 			m_throwBranchItemImage.sprite = m_branchSprite[0];
 			m_throwBranchItemImage.transform.localPosition = new Vector3(-119f, 6f, 0f);

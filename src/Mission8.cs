@@ -250,14 +250,14 @@ public class Mission8 : MissionBase
         {
             // Hidden before destroying so it vanishes right away even though the Image is removed
             // only at frame end.
-            Extension.Hide(m_spriteImage);
+            m_spriteImage.Hide();
             Destroy(m_spriteImage);
         }
 
         //获取试纸
         else if (itemName.Equals("M8TestPaper"))
         {
-            Extension.Hide(m_testPaperImage);
+            m_testPaperImage.Hide();
             Destroy(m_testPaperImage);
         }
 

@@ -57,7 +57,7 @@ public class Window_Bag : WindowBase
         {
             SoundManager.Instance.PlayEffect(SoundName.pickup);
         }
-        Transform parent = m_Content ? (Transform)m_Content : m_BagItem.transform.parent;
+        Transform parent = m_Content ? m_Content : m_BagItem.transform.parent;
         BagItem item = Instantiate(m_BagItem, parent);
         item.name = info.m_ItemName;
         item.Init(this);

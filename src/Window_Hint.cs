@@ -23,15 +23,14 @@ public class Window_Hint : WindowBase {
             miss.setTouchLose(true, true);
         }
         m_hintObject.gameObject.SetActive(true);
-        int i = (int)name;
         // The sprite array must hold one entry per MissionName value that is passed in, indexed by
         // the enum's int value.
-        m_bombImage.sprite = m_bombSprite[i];
-        Sequence m_AIPanel = DOTween.Sequence();
-        m_AIPanel.Append(m_hintObject.transform.DOLocalMoveX(0,0.2f));
-        m_AIPanel.AppendInterval(1f);
-        m_AIPanel.Append(m_hintObject.transform.DOLocalMoveX(-600, 0.2f));
-        m_AIPanel.AppendCallback(() =>
+        m_bombImage.sprite = m_bombSprite[(int)name];
+        Sequence tSequence = DOTween.Sequence();
+        tSequence.Append(m_hintObject.transform.DOLocalMoveX(0,0.2f));
+        tSequence.AppendInterval(1f);
+        tSequence.Append(m_hintObject.transform.DOLocalMoveX(-600, 0.2f));
+        tSequence.AppendCallback(() =>
         {
             // Resets to x = 600, the right-hand side, so the next run slides in from there to 0
             // and out to -600.

@@ -240,7 +240,7 @@ public class Window_Start : WindowBase
     public void OpenAllMission()
     {
         // Index 19 unlocks all 20 entries, indices 0 to 19, Mission20 included.
-        m_SelectIndex = 19;
+        m_SelectIndex = (int)MissionName.Mission20;
         GameDataManager.LastMission = m_SelectIndex;
         updateLock();
     }
