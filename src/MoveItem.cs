@@ -17,7 +17,7 @@ public class MoveInfo
 public class MoveItem : OperationBase, IPointerClickHandler
 {
     public MoveInfo[] m_MoveInfos;
-    private Sequence m_Tweener;
+    private Sequence m_Sequence;
     public bool m_CanRewind = false;
     public override void Init()
     {
@@ -25,15 +25,15 @@ public class MoveItem : OperationBase, IPointerClickHandler
         {
             // Auto-kill is off and the sequence is paused so it can play backward and forward many
             // times.
-            m_Tweener = DOTween.Sequence().SetAutoKill(false).Pause();
+            m_Sequence = DOTween.Sequence().SetAutoKill(false).Pause();
             for (int i = 0; i < m_MoveInfos.Length; i++)
             {
-                m_Tweener.Insert(m_MoveInfos[i].m_Delay, m_MoveInfos[i].m_Trans.DOAnchorPos(m_MoveInfos[i].m_TargetPos, m_MoveInfos[i].m_Time));
+                m_Sequence.Insert(m_MoveInfos[i].m_Delay, m_MoveInfos[i].m_Trans.DOAnchorPos(m_MoveInfos[i].m_TargetPos, m_MoveInfos[i].m_Time));
             }
             // Jumps straight to the end when the saved state is already moved.
             if (m_Value == 1)
             {
-                m_Tweener.Complete();
+                m_Sequence.Complete();
             }
         }
         else
@@ -76,14 +76,14 @@ public class MoveItem : OperationBase, IPointerClickHandler
                 // A one-way move that is done ignores further clicks.
                 return;
             }
-            m_Tweener.PlayBackwards();
+            m_Sequence.PlayBackwards();
             m_Value = 0;
         }
         else
         {
             if (m_CanRewind)
             {
-                m_Tweener.PlayForward();
+                m_Sequence.PlayForward();
             }
             else
             {

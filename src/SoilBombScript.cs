@@ -18,7 +18,7 @@ public class SoilBombScript : MonoBehaviour {
 	private float curTime;
 	private float lastTime;
 	private float curBombTime;
-	private bool isBomb;
+	private bool isStopped;
 	void Start () {
 		// Zero means setCurTime has not already restored a remaining time, so a fresh fuse starts
 		// at bombTime.
@@ -27,7 +27,7 @@ public class SoilBombScript : MonoBehaviour {
 			Vector2 anchorPos = new Vector2(-4.6f,65.4f);
 			 fireTransform.DOAnchorPos(anchorPos,bombTime);
 		}
-		isBomb = false;
+		isStopped = false;
 		lastTime = Time.time;
 	}
 
@@ -37,7 +37,7 @@ public class SoilBombScript : MonoBehaviour {
 	 	
 	}
 	private void updateTime(){
-		if(!isBomb){
+		if(!isStopped){
 				curTime = Time.time;
 				// Counts whole seconds from Time.time, not frame deltas; with bombTime 10 the fill
 				// goes 0.9, 0.8 and so on down to 0.
@@ -57,7 +57,7 @@ public class SoilBombScript : MonoBehaviour {
 
 	public void bursterBomb(){
 		// Set first so Update stops counting once the bomb has gone off.
-		isBomb = true;
+		isStopped = true;
 		Debug.Log("bomb over");
 
 		if(missionBase){
@@ -75,17 +75,17 @@ public class SoilBombScript : MonoBehaviour {
 	/// Restores a saved remaining time: kills the running fire tween, places the fire at targetPos
 	/// and tweens to the end point over the remaining seconds.
 	/// </summary>
-	public void setCurTime(float times,Vector2 targetPos){
+	public void setCurTime(float remainingTime,Vector2 targetPos){
 		fireTransform.DOKill();
 		
-		curBombTime = times;			
+		curBombTime = remainingTime;			
 
 		Vector2 anchorPos = new Vector2(-4.6f,65.4f);
 		fireTransform.anchoredPosition = targetPos;
 		fireTransform.DOAnchorPos(anchorPos,curBombTime);
 		soilLineImage.fillAmount = curBombTime/bombTime;
 
-		Debug.Log("setCurTime "+times+"bombTime"+bombTime+"soilLineImage.fillAmount"+soilLineImage.fillAmount );
+		Debug.Log("setCurTime "+remainingTime+"bombTime"+bombTime+"soilLineImage.fillAmount"+soilLineImage.fillAmount );
 	}
 	public float getCurTime(){
 		return curBombTime;
@@ -93,14 +93,14 @@ public class SoilBombScript : MonoBehaviour {
 	 public void ExtinctBomb(){
 		Debug.Log("ExtinctBomb" );
 		// Extinguishing only stops the countdown and hides the fire; no explode callback is sent.
-		isBomb = true;
+		isStopped = true;
 		soilFireObject.gameObject.SetActive(false);
 	 }
 	 public void PauseBomb(){
-		isBomb = true;
+		isStopped = true;
 	 }
 	 public void StartBomb(){
-		isBomb = false; 
+		isStopped = false; 
 		lastTime = Time.time;
 	 }
 }

@@ -34,7 +34,7 @@ public class UIDETB : OperationBase, IPointerDownHandler, IPointerUpHandler
     protected Vector2 m_endPos = Vector2.zero;
     protected int m_radius;
     protected int m_halfRadius;
-    protected int m_sqrtRadius;
+    protected int m_sqrRadius;
     protected float m_maxAlpha;
     protected Vector2 m_Ratio;
     protected Vector2 m_halfSizedelta;
@@ -142,7 +142,7 @@ public class UIDETB : OperationBase, IPointerDownHandler, IPointerUpHandler
         // BrushScale 80 gives radius 40 and squared radius 1600.
         m_radius = m_BrushScale / 2;
         m_halfRadius = m_radius / 2;
-        m_sqrtRadius = m_radius * m_radius;
+        m_sqrRadius = m_radius * m_radius;
 
         m_trans = transform as RectTransform;
         m_halfSizedelta = m_trans.sizeDelta / 2;
@@ -177,16 +177,14 @@ public class UIDETB : OperationBase, IPointerDownHandler, IPointerUpHandler
         m_Ratio = new Vector2(m_regionTex.width / m_trans.sizeDelta.x, m_regionTex.height / m_trans.sizeDelta.y);
         m_nowTex = new Texture2D(m_regionTex.width, m_regionTex.height, TextureFormat.ARGB32, false);
 
-        // Here y walks the width and x walks the height, and GetPixel(y, x) keeps the pairs in
-        // order.
-        for (int y = 0; y < m_regionTex.width; y++)
+        for (int x = 0; x < m_regionTex.width; x++)
         {
-            for (int x = 0; x < m_regionTex.height; x++)
+            for (int y = 0; y < m_regionTex.height; y++)
             {
-                Color color = m_regionTex.GetPixel(y, x);
+                Color color = m_regionTex.GetPixel(x, y);
                 // m_maxAlpha adds up, so InitTex must run only once per instance.
                 m_maxAlpha += color.a;
-                BackType(ref y, ref x, color);
+                BackType(ref x, ref y, color);
             }
         }
         m_nowTex.Apply();
@@ -203,8 +201,7 @@ public class UIDETB : OperationBase, IPointerDownHandler, IPointerUpHandler
             if (RectTransformUtility.ScreenPointToLocalPointInRectangle(m_trans, Input.mousePosition, m_canvas.worldCamera, out m_endPos))
             {
                 DrawDiamond(m_endPos);
-                Vector2 v = (m_startPos + m_endPos) / 2;
-                DrawDiamond(v);
+                DrawDiamond((m_startPos + m_endPos) / 2);
             }
             m_startPos = m_endPos;
         }
@@ -231,7 +228,7 @@ public class UIDETB : OperationBase, IPointerDownHandler, IPointerUpHandler
             for (int y = -m_radius; y <= m_radius; y++)
             {
                 // Strict less-than keeps the stamp inside the circle.
-                if (x * x + y * y >= m_sqrtRadius)
+                if (x * x + y * y >= m_sqrRadius)
                 {
                     continue;
                 }

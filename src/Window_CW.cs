@@ -108,7 +108,7 @@ public class Window_CW : WindowBase
         OpenCWOk();
     }
 
-    public void ShowCongratulation(System.Action m_SelectFinishCallBack)
+    public void ShowCongratulation(System.Action SelectFinishCallBack)
     {
         m_CWTitleText.SetText(TextID.CongratulationTitle);
         m_CWContent.SetText(TextID.CongratulationContent);
@@ -129,7 +129,7 @@ public class Window_CW : WindowBase
         };
 
         // Cancel runs BackToStart first, then the caller's callback, which may be null.
-        m_CancelCallback += m_SelectFinishCallBack;
+        m_CancelCallback += SelectFinishCallBack;
 
         // Yes opens the link and then runs the whole cancel chain too, so both buttons end by
         // going back to start.

@@ -251,7 +251,7 @@ public class Window_Start : WindowBase
     /// </summary>
     void setMissionIndex(int index)
     {
-        bool b = false;
+        bool isHighlighted = false;
         if (currIndex != -1)
         {
             // The last highlight is always reset first, so only one button stays scaled up.
@@ -267,7 +267,7 @@ public class Window_Start : WindowBase
                     if (i == index && !m_lockImage[i].gameObject.activeSelf)
                     {
                         m_bombButton[index].transform.localScale = new Vector3(1.2f, 1.2f, 1);
-                        b = true;
+                        isHighlighted = true;
                         break;
                     }
                 }
@@ -276,14 +276,14 @@ public class Window_Start : WindowBase
                 m_showImage.SetNativeSize();
                 // Scales the native-size preview to fit a 100 x 100 box, using the smaller ratio;
                 // a 200 x 400 sprite gets 0.25.
-                float w = 100 / m_showImage.rectTransform.sizeDelta.x;
-                float h = 100 / m_showImage.rectTransform.sizeDelta.y;
-                float f = w < h ? w : h;
-                m_showImage.transform.localScale = new Vector3(f, f, 1);
+                float scaleX = 100 / m_showImage.rectTransform.sizeDelta.x;
+                float scaleY = 100 / m_showImage.rectTransform.sizeDelta.y;
+                float scale = scaleX < scaleY ? scaleX : scaleY;
+                m_showImage.transform.localScale = new Vector3(scale, scale, 1);
                 // The preview shows only when the mission was highlighted, that is when its lock
                 // icon is hidden.
-                m_showImage.gameObject.SetActive(b);
-                if (b)
+                m_showImage.gameObject.SetActive(isHighlighted);
+                if (isHighlighted)
                 {
                     currIndex = index;
                 }           

@@ -22,7 +22,7 @@ public class Window_Store : WindowBase
 
     private int m_NowLanguage = -1;
     private string[] m_ProductIDs;
-    private float m_TimeLeft;
+    private float m_EndTime;
 
     private void Update()
     {
@@ -30,12 +30,12 @@ public class Window_Store : WindowBase
         {
             // The remaining whole seconds, from the realtime clock, so pausing game time does not
             // stop the countdown.
-            int TimeUSE = (int)(m_TimeLeft - Time.realtimeSinceStartup);
+            int tSecondsLeft = (int)(m_EndTime - Time.realtimeSinceStartup);
 
             // The panel hides once no whole second is left.
-            if (TimeUSE > 0)
+            if (tSecondsLeft > 0)
             {
-                TimeSpan tempTime = new TimeSpan(0, 0, 0, TimeUSE);
+                TimeSpan tempTime = new TimeSpan(0, 0, 0, tSecondsLeft);
 
                 m_TimeText.text = string.Format("{0:hh\\:mm\\:ss}", tempTime);
             }
@@ -69,7 +69,7 @@ public class Window_Store : WindowBase
 
         // The product enum's int values are written into the [num] slot of each title after the
         // first.
-        int[] m_ProductNames = (int[])Enum.GetValues(typeof(ProductName));
+        int[] tProductValues = (int[])Enum.GetValues(typeof(ProductName));
 
         string tText = LanguageManager.Instance.GetText(((int)TextID.BtnBuyGold).ToString());
 
@@ -79,7 +79,7 @@ public class Window_Store : WindowBase
 
         for (int i = 1; i < m_ProductTitleText.Length; i++)
         {
-            m_ProductTitleText[i].text = tText.Replace("[num]", m_ProductNames[i].ToString());
+            m_ProductTitleText[i].text = tText.Replace("[num]", tProductValues[i].ToString());
         }
 
         m_TitleText.SetText(TextID.StoreTitle);
