@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The start screen, its menus and the windows over a mission (jobs 1–8, 14–17, 20, 21), and the
-/// rules they rest on: the lock icons from LastMission and the settings saved across a restart.
+/// The start screen, its menus and the windows over a mission, and the rules they rest on: the
+/// lock icons from LastMission and the settings saved across a restart.
 /// </summary>
 public class MenuTests
 {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The mission framework (jobs 9–13, 18, 19, 22, 23) and its rules, each played from a fresh install.
+/// The mission framework and its rules, each played from a fresh install.
 /// </summary>
 public class MissionFrameworkTests
 {
@@ -20,7 +20,7 @@ public class MissionFrameworkTests
 
     static Image Img(Component part) => part.GetComponent<Image>();
 
-    // ---- job 9: mission start ----
+    // ---- mission start ----
 
     [Fact]
     public void Start_MadeWithItsName_BagEmptied_HintBlocksTouchThenGivesItBack_CountdownShown()
@@ -41,7 +41,7 @@ public class MissionFrameworkTests
         s.AssertNoErrors();
     }
 
-    // ---- job 10: the bag ----
+    // ---- the bag ----
 
     [Fact]
     public void Bag_ItemsAppear_TapSelectsAndUnselects_UseKeepsOrRemoves_NothingSelectedIsHarmless()
@@ -77,7 +77,7 @@ public class MissionFrameworkTests
         s.AssertNoErrors();
     }
 
-    // ---- job 11: pops ----
+    // ---- pops ----
 
     [Fact]
     public void Pops_OpenAndClose_TheTopOneFirst_MissionClosesItsPop()
@@ -96,7 +96,7 @@ public class MissionFrameworkTests
         s.AssertNoErrors();
     }
 
-    // ---- job 12: time out ----
+    // ---- time out ----
 
     [Fact]
     public void TimeOut_ClosesPopsAndExplodes_FailurePanelRetriesOrGoesBack()
@@ -127,7 +127,7 @@ public class MissionFrameworkTests
         s.AssertNoErrors();
     }
 
-    // ---- job 13: win ----
+    // ---- win ----
 
     static void WinMission1(Session s)
     {
@@ -152,7 +152,7 @@ public class MissionFrameworkTests
         s.AssertNoErrors();
     }
 
-    // ---- job 18: operations (scene parts) ----
+    // ---- operations (scene parts) ----
 
     /// <summary>A scratch image of the Mission9 prefab, named after the mission's method it calls once done.</summary>
     static string[] Scratch(string method, string item, UIDETB.DrawType type) =>
@@ -246,7 +246,7 @@ public class MissionFrameworkTests
         s.AssertNoErrors();
     }
 
-    // ---- job 19: dragging ----
+    // ---- dragging ----
 
     [Fact]
     public void Drag_PickUpItemReportsMoveAndDrop_AndSnapsBack()
@@ -294,7 +294,7 @@ public class MissionFrameworkTests
         s.AssertNoErrors();
     }
 
-    // ---- job 22: hold and direction buttons ----
+    // ---- hold and direction buttons ----
 
     [Fact]
     public void Buttons_TouchButtonForwardsPressAndRelease_DirectionButtonSendsItsWay()
@@ -318,7 +318,7 @@ public class MissionFrameworkTests
         s.AssertNoErrors();
     }
 
-    // ---- job 23: props ----
+    // ---- props ----
 
     [Fact]
     public void Props_CloneCopiesEveryField()

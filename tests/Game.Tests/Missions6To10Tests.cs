@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Missions 6 to 10, each won and then lost from the start (JOBS.md M6–M10).</summary>
+/// <summary>Missions 6 to 10, each won and then lost from the start.</summary>
 public class Missions6To10Tests
 {
     [Fact]
